@@ -1,0 +1,8 @@
+/*
+ * Declares a component with no members, so it adds no behavior.
+ */
+using UnityEngine;
+
+public class onClick_Leaderboards : MonoBehaviour {
+
+}

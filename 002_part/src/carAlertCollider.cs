@@ -1,0 +1,15 @@
+using Boo.Lang;
+using UnityEngine;
+
+
+[System.Serializable]
+public class carAlertCollider : MonoBehaviour {
+
+	public virtual void Start () {
+	}
+	
+	public virtual void Update () {
+	}
+	
+	public virtual void Main () {}
+}

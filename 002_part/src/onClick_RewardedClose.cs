@@ -1,0 +1,24 @@
+using UnityEngine;
+
+[System.Serializable]
+public class onClick_RewardedClose : MonoBehaviour
+{
+
+
+    public virtual void Start() {
+        position();
+    }
+
+    public virtual void touch() {
+        GameObject.Find("MyAds").SendMessage("resumeTheGame");
+    }
+
+    public virtual void position() {
+        Camera cam = ((Camera)((Component)this.transform.parent).GetComponent(typeof(Camera)));
+        float deltaX = -3;
+        float deltaY = (float)2;
+        Vector3 topLeft = cam.ScreenToWorldPoint(new Vector3(Screen.width, 0, cam.nearClipPlane));
+        this.transform.position = new Vector3(topLeft.x + deltaX, topLeft.y + deltaY, topLeft.z + 0.1f);
+    }
+
+}

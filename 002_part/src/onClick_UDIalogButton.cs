@@ -1,0 +1,67 @@
+using UnityEngine;
+using UnityScript.Lang;
+
+[System.Serializable]
+public class onClick_UDIalogButton : MonoBehaviour
+{
+
+
+    // Public
+    public string upgradeNum;
+    public int valueToAdd;
+    public int maxValue;
+    public GameObject maxSprite;
+    // Private
+    private GameObject managersUI;
+    private int cost;
+    private int dialogNum;
+    private bool buttonIsNotActive;
+
+    public virtual void Start() {
+        managersUI = GameObject.Find("Managers_UI");
+
+        dialogNum = UnityBuiltins.parseInt((string)upgradeNum.Substring(0, 1));
+
+        if (EncryptedPlayerPrefs.GetInt((string)("U" + upgradeNum)) == maxValue) {
+            buttonIsNotActive = true;
+            maxSprite.SetActive(true);
+        }
+    }
+
+    public virtual void touch() {
+        if (buttonIsNotActive) return;
+
+        // Cost
+        cost = EncryptedPlayerPrefs.GetInt((string)("UZ" + upgradeNum));
+
+        if (cost > EncryptedPlayerPrefs.GetInt("ZEDS")) {
+            buttonIsNotActive = true;
+            if (GameObject.Find("Managers_UI"))
+                GameObject.Find("Managers_UI").SendMessage("showLoading");
+
+            Application.LoadLevel("sBank");
+
+        } else {
+            EncryptedPlayerPrefs.SetInt((string)("U" + upgradeNum), EncryptedPlayerPrefs.GetInt((string)("U" + upgradeNum)) + valueToAdd);
+            EncryptedPlayerPrefs.SetInt((string)("UZ" + upgradeNum), EncryptedPlayerPrefs.GetInt((string)("UZ" + upgradeNum)) + 10); // Cost. 
+
+            EncryptedPlayerPrefs.SetInt((string)"ZEDS", EncryptedPlayerPrefs.GetInt((string)"ZEDS") - cost); // Restar Zee's.
+
+            managersUI.SendMessage("redrawUPGR" + dialogNum);
+            managersUI.SendMessage("drawScore");
+
+            if (upgradeNum == "51") { // FUEL
+                EncryptedPlayerPrefs.SetFloat("FUEL", 8);
+                EncryptedPlayerPrefs.SetInt("UZ51", 10);
+                print("set FUEL to: " + EncryptedPlayerPrefs.GetFloat("FUEL"));
+                GameObject.Find("Fuel_Progress").SendMessage("setProgressSprite");
+            }
+
+            if (EncryptedPlayerPrefs.GetInt((string)("U" + upgradeNum)) == maxValue) {
+                buttonIsNotActive = true;
+                maxSprite.SetActive(true);
+            }
+        }
+    }
+
+}

@@ -1,0 +1,28 @@
+using UnityEngine;
+using System.Collections;
+
+[System.Serializable]
+public class tutorial_Perk : MonoBehaviour {	
+	
+	IEnumerator Start () {		
+		float _delta = 0;	
+		SpriteRenderer _alpha = (SpriteRenderer)GetComponent(typeof(SpriteRenderer));
+		
+		while(_delta < 1.6f){
+			_delta += Time.deltaTime * 0.1f;
+			
+			Vector3 tempVec = transform.position;
+			tempVec.y = transform.position.y + Time.deltaTime;
+			transform.position = tempVec;
+			
+			float tempAlpha = _alpha.color.a - Time.deltaTime * 0.1f;
+			Color tempColor = _alpha.color;
+			tempColor.a = tempAlpha;
+			_alpha.color = tempColor;
+			
+			yield return null;	
+		}
+		
+		Destroy(gameObject);
+	}
+}
