@@ -1,7 +1,7 @@
 /*
  * Refills fuel while the scene runs. Start has Managers_UI redraw fuel, then a loop runs every 5 s
- * and compares a yyMMddHHmm time number with the saved FUEL_TIME stamp. Once the gap reaches 15,
- * it adds fuel up to 8 and redraws.
+ * and compares a yyMMddHHmm time number (less its first digit, to fit an int) with the saved
+ * FUEL_TIME stamp. Once the gap reaches 15, it adds fuel up to 8 and redraws.
  */
 using System;
 using System.Security.Cryptography;
@@ -38,7 +38,7 @@ public class fuelTimer : MonoBehaviour {
 
 		while (true) {
 
-			_timeCurrent = int.Parse (System.DateTime.Now.ToString ("yyMMddHHmm"));
+			_timeCurrent = int.Parse (System.DateTime.Now.ToString ("yyMMddHHmm").Substring (1));
 
 
 			_timeDelta = (_timeCurrent - EncryptedPlayerPrefs.GetInt ("FUEL_TIME"));

@@ -58,7 +58,7 @@ public class manager_START : MonoBehaviour {
 			
 			
 			//fuel
-			int _currentTime = UnityBuiltins.parseInt(System.DateTime.Now.ToString("yyMMddHHmm"));
+			int _currentTime = UnityBuiltins.parseInt(System.DateTime.Now.ToString("yyMMddHHmm").Substring(1));
 			EncryptedPlayerPrefs.SetInt("FUEL_TIME", _currentTime);
 			EncryptedPlayerPrefs.SetFloat("FUEL", 8);
 			
