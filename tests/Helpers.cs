@@ -26,4 +26,25 @@ static class H
 	public static string Shown(string digits) => Scenes.Shown(F(digits));
 	public static int Count(string name) => GameObject.FindGameObjectsWithTag("Untagged").Count(o => o.name == name);
 	public static T C<T>(string name) => F(name).GetComponent<T>();
+	public static GameObject Child(string parent, string name) => F(parent).transform.Cast<Transform>().First(t => t.name == name).gameObject;
+
+	// One object with one script, started.
+	public static T Make<T>(System.Action<T> set = null) where T : Component
+	{
+		var c = Scenes.Obj(typeof(T).Name).Add(set);
+		Host.Step();
+		return c;
+	}
+
+	// The game scene after a first launch, without the first game's tutorials.
+	public static void Game()
+	{
+		Fresh("sSTART");
+		PlayerPrefs.SetInt("TUTORIAL_1", -1);
+		PlayerPrefs.SetInt("TUTORIAL_2", -1);
+		Host.Load("s1");
+		Host.Step(2);
+	}
+
+	public static int Stamp => int.Parse(System.DateTime.Now.ToString("yyMMddHHmm").Substring(1));
 }

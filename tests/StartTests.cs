@@ -1,3 +1,5 @@
+using System.Linq;
+using Example;
 using StandIn;
 using UnityEngine;
 using Xunit;
@@ -37,5 +39,278 @@ public class StartTests
 		Assert.Equal(1, PlayerPrefs.GetInt("SOUND"));
 		Assert.Same(sprite, C<SpriteRenderer>("button_Sound").sprite);
 		Assert.True(C<AudioSource>("MUSIC_BG").isPlaying);
+	}
+}
+
+public class MenuTests
+{
+	[Fact]
+	public void J1_SplashVisitsTheStoreOrGoesStraightToStart()
+	{
+		Fresh();
+		Make<on_Splash>(s => s.tryNow = true).SendMessage("touch");
+		Assert.Equal(1, PlayerPrefs.GetInt("DAS_VISITED"));
+		Assert.Single(Host.Urls);
+		Host.Run(0.45f);
+		Assert.Null(Host.Scene);
+		Host.Run(0.1f);
+		Assert.Equal("sSTART", Host.Scene);
+		Fresh();
+		Make<on_Splash>().SendMessage("touch");
+		Host.Step();
+		Assert.Equal(("sSTART", 0), (Host.Scene, PlayerPrefs.GetInt("DAS_VISITED")));
+		Fresh();
+		Make<GoogleCenter>();
+		Assert.Equal("sSTART", Host.Scene);
+	}
+
+	[Fact]
+	public void J4_BackKeyTouchesQuitsOrHandlesPause()
+	{
+		Fresh("sBank");
+		Host.Key(KeyCode.Escape);
+		Host.Step();
+		Assert.Equal("sUpgrades", Host.Scene);
+		Host.Load("sSTART");
+		Host.Step();
+		Host.Key(KeyCode.Escape);
+		Host.Step();
+		Assert.True(Host.QuitCalled);
+		Game();
+		Host.Key(KeyCode.Escape);
+		Host.Step();
+		Assert.Equal((0f, 30f, 1), (Time.timeScale, F("button_Pause").transform.position.y, Count("PAUSE(Clone)")));
+		Host.Key(KeyCode.Escape);
+		Host.Step();
+		Assert.Equal((1f, 0), (Time.timeScale, Count("PAUSE(Clone)")));
+		Assert.NotEqual(30f, F("button_Pause").transform.position.y);
+	}
+
+	[Fact]
+	public void J5_LinksOpenThePageOfTheirFlag()
+	{
+		Fresh();
+		Make<facebook>(f => { f.thisIsRateUs = true; f.iOS = true; }).SendMessage("touch");
+		Make<facebook>(f => { f.thisIsMoreGames = true; f.GooglePlay = true; }).SendMessage("touch");
+		Make<facebook>(f => f.thisIsFacebook = true).SendMessage("touch");
+		Make<facebook>(f => f.thisIsPrivacyPolicy = true).SendMessage("touch");
+		Make<facebook>(f => f.thisIsRateUs = true).SendMessage("touch");
+		Make<onClick_MusicBy>().SendMessage("touch");
+		Assert.Equal(5, Host.Urls.Count);
+		Assert.StartsWith("itms-apps://", Host.Urls[0]);
+		Assert.Contains("developer", Host.Urls[1]);
+		Assert.Contains("facebook", Host.Urls[2]);
+		Assert.EndsWith("privacypolicy.htm", Host.Urls[3]);
+		Assert.Contains("soundcloud", Host.Urls[4]);
+	}
+
+	[Fact]
+	public void J6_SceneButtonsShowLoadingAndLoad()
+	{
+		Fresh("sUpgrades");
+		F("button_Bank").SendMessage("touch");
+		Assert.Equal(1, Count("Loading(Clone)"));
+		Host.Step();
+		Assert.Equal("sBank", Host.Scene);
+		Game();
+		F("Managers").SendMessage("setScore", 3);
+		Make<onClickSprite_Restart>().SendMessage("touch");
+		Host.Step(2);
+		Assert.Equal(("s1", "0"), (Host.Scene, Shown("score")));
+		Host.Click(Make<restartLevel>().gameObject);
+		Host.Step();
+		Assert.Equal("s1", Host.Scene);
+		Make<onClick_GameOverContinue>().SendMessage("touch");
+		Assert.Equal(1, Count("Loading(Clone)"));
+		Host.Step();
+		Assert.Equal("sUpgrades", Host.Scene);
+		Host.Load("sSTART");
+		Make<endofdemo>();
+		Host.Run(4.9f);
+		Assert.Equal("sSTART", Host.Scene);
+		Host.Run(0.2f);
+		Assert.Equal("sUpgrades", Host.Scene);
+	}
+}
+
+public class UpgradeTests
+{
+	[Fact]
+	public void J7_UpgradesScreenDrawsZedsRowsAndMakesMusic()
+	{
+		Fresh("sSTART");
+		EncryptedPlayerPrefs.SetInt("ZEDS", 42);
+		UnityEngine.Object.Destroy(F("MUSIC_BG"));
+		Time.timeScale = 0;
+		Host.Step();
+		Host.Load("sUpgrades");
+		Host.Step(2);
+		Assert.Equal(1f, Time.timeScale);
+		Assert.Equal(1, Count("MUSIC_BG"));
+		Assert.Equal(("42", "15", "5", "00", "10", "8", "40", "50"), (Shown("zeds"), Shown("U11"), Shown("U12"), Shown("U12_seconds"), Shown("UZ11"), Shown("U34"), Shown("U41"), Shown("UZ42")));
+		Time.timeScale = 0;
+		Make<manager_Upgrades>(m => m.thisIsCredits = true);
+		Assert.Equal(1f, Time.timeScale);
+		Assert.DoesNotContain(Host.Log, l => l.StartsWith("Exception"));
+	}
+
+	[Fact]
+	public void J8_DialogSlidesInAndOut()
+	{
+		Fresh("sUpgrades");
+		Tap("button_U2");
+		Host.Run(1.1f);
+		Assert.Equal((0f, -20f, -24f, -24f), (F("dialog2").transform.position.x, F("UButtons").transform.position.y, F("bottomButtons").transform.position.y, F("button_Go").transform.position.y));
+		Assert.Equal(30f, F("dialog1").transform.position.x);
+		Scenes.Tap(Child("dialog2", "button_OK"));
+		Host.Run(1.1f);
+		Assert.Equal((30f, 0f, -4f), (F("dialog2").transform.position.x, F("UButtons").transform.position.y, F("button_Go").transform.position.y));
+	}
+
+	[Fact]
+	public void J9_BuyingAnUpgradeRaisesValueAndCostAndSpendsZeds()
+	{
+		Fresh("sSTART");
+		EncryptedPlayerPrefs.SetInt("ZEDS", 100);
+		Host.Load("sUpgrades");
+		Host.Step();
+		F("button_UP11").SendMessage("touch");
+		Host.Step();
+		Assert.Equal((20, 20, 90), (I("U11"), I("UZ11"), I("ZEDS")));
+		Assert.Equal(("20", "20", "90"), (Shown("U11"), Shown("UZ11"), Shown("zeds")));
+		EncryptedPlayerPrefs.SetFloat("FUEL", 2);
+		F("button_UP51").SendMessage("touch");
+		Host.Step();
+		Assert.Equal((8f, "fuel8", 1, 80), (EncryptedPlayerPrefs.GetFloat("FUEL"), C<SpriteRenderer>("Fuel_Progress").sprite.name, I("U51"), I("ZEDS")));
+		Assert.True(Child("button_UP51", "max").activeSelf);
+	}
+
+	[Fact]
+	public void UpgradeAtItsMaxIsInactiveAndTooFewZedsGoToTheBank()
+	{
+		Fresh("sSTART");
+		EncryptedPlayerPrefs.SetInt("ZEDS", 100);
+		EncryptedPlayerPrefs.SetInt("U11", 35);
+		EncryptedPlayerPrefs.SetInt("U42", 1);
+		Host.Load("sUpgrades");
+		Host.Step();
+		Assert.True(Child("button_UP42", "max").activeSelf);
+		F("button_UP11").SendMessage("touch");
+		F("button_UP11").SendMessage("touch");
+		F("button_UP42").SendMessage("touch");
+		Assert.Equal((40, 90, 1), (I("U11"), I("ZEDS"), I("U42")));
+		Assert.True(Child("button_UP11", "max").activeSelf);
+		EncryptedPlayerPrefs.SetInt("ZEDS", 5);
+		F("button_UP12").SendMessage("touch");
+		Host.Step();
+		Assert.Equal(("sBank", 300, 5), (Host.Scene, I("U12"), I("ZEDS")));
+	}
+
+	[Fact]
+	public void J10_PlaySpendsFuelOrShowsTheNoFuelDialog()
+	{
+		Fresh("sSTART");
+		EncryptedPlayerPrefs.SetFloat("FUEL", 0.5f);
+		Host.Load("sUpgrades");
+		Host.Step();
+		Tap("button_Go");
+		Host.Run(1);
+		Assert.Equal(("sUpgrades", 0f, 0.5f), (Host.Scene, F("dialog5").transform.position.x, EncryptedPlayerPrefs.GetFloat("FUEL")));
+		EncryptedPlayerPrefs.SetFloat("FUEL", 3);
+		EncryptedPlayerPrefs.SetInt("U51", 1);
+		F("button_Go").SendMessage("touch");
+		Host.Step();
+		Assert.Equal(("sFuelDrop", 2f, 0, 1), (Host.Scene, EncryptedPlayerPrefs.GetFloat("FUEL"), I("U51"), PlayerPrefs.GetInt("FUEL_USED_N_TIMES")));
+	}
+
+	[Fact]
+	public void J11_FuelRefillsByTheGapInTheStampUpToEight()
+	{
+		Fresh("sSTART");
+		EncryptedPlayerPrefs.SetFloat("FUEL", 5);
+		EncryptedPlayerPrefs.SetInt("FUEL_TIME", Stamp - 30);
+		Host.Load("sUpgrades");
+		Host.Step();
+		Assert.Equal((7f, "fuel7"), (EncryptedPlayerPrefs.GetFloat("FUEL"), C<SpriteRenderer>("Fuel_Progress").sprite.name));
+		Assert.True(I("FUEL_TIME") >= Stamp - 1);
+		EncryptedPlayerPrefs.SetInt("FUEL_TIME", Stamp - 14);
+		Host.Run(5);
+		Assert.Equal(7f, EncryptedPlayerPrefs.GetFloat("FUEL"));
+		EncryptedPlayerPrefs.SetInt("FUEL_TIME", Stamp - 90);
+		Host.Run(5);
+		Assert.Equal((8f, "fuel8"), (EncryptedPlayerPrefs.GetFloat("FUEL"), C<SpriteRenderer>("Fuel_Progress").sprite.name));
+	}
+
+	[Fact]
+	public void J12_FuelDropShowsOneDropAUnitAndTheLastFalls()
+	{
+		Fresh("sSTART");
+		EncryptedPlayerPrefs.SetFloat("FUEL", 6.5f);
+		EncryptedPlayerPrefs.SetInt("ZEDS", 12);
+		PlayerPrefs.SetInt("TUTORIAL_1", -1);
+		Host.Load("sFuelDrop");
+		Host.Step(30);
+		Assert.Equal("12", Shown("zeds"));
+		Assert.Equal(new[] { false, true, true, true, true, true, true, true, false }, Enumerable.Range(0, 9).Select(i => F("drop" + i).activeSelf));
+		Assert.True(F("drop7").transform.position.y < -0.1f && C<SpriteRenderer>("drop7").color.a < 0.8f);
+		Assert.Equal(0f, F("drop6").transform.position.y);
+		Host.Run(2);
+		Assert.Equal("s1", Host.Scene);
+		Host.SetScreen(800, 600);
+		Host.Load("sFuelDrop");
+		Host.Run(2.2f);
+		Assert.Equal("s1_small", Host.Scene);
+	}
+}
+
+public class BankTests
+{
+	[Fact]
+	public void J13_OwnedItemIsGreyedAndBillingGrantsNothing()
+	{
+		Fresh("sSTART");
+		EncryptedPlayerPrefs.SetInt("U61", 1);
+		Host.Load("sBank");
+		Host.Step();
+		Assert.Equal((0.2f, 1f), (C<SpriteRenderer>("button_Speed5x").color.a, C<SpriteRenderer>("button_UpgradeAll").color.a));
+		Tap("button_Speed5x");
+		Assert.DoesNotContain(Host.Log, l => l.StartsWith("Billing"));
+		Tap("button_UpgradeAll");
+		Assert.Contains(Host.Log, l => l.StartsWith("Billing stand-in: com.welraria.ttc.upgradeall_ not bought"));
+		Assert.Equal((0, 0), (I("U71"), I("ZEDS")));
+	}
+
+	[Fact]
+	public void J14_FreeZedsAreGivenOnceEachAndServicesAsked()
+	{
+		Fresh("sBank");
+		Tap("button_RateUs");
+		Tap("button_Facebook");
+		Tap("button_MoreGames");
+		Host.Run(0.6f);
+		Assert.Equal((100, 0, 0, 0), (I("ZEDS"), I("FREEZEDS_6"), I("FREEZEDS_5"), I("FREEZEDS_4")));
+		Assert.Equal(3, Host.Urls.Count);
+		Assert.Equal(0.2f, C<SpriteRenderer>("button_RateUs").color.a);
+		Tap("button_RateUs");
+		Host.Run(1);
+		Assert.Equal(("100", 3), (Shown("zeds"), Host.Urls.Count));
+		Tap("button_Offers");
+		Tap("button_Video");
+		Assert.Contains(Host.Log, l => l.StartsWith("Offers stand-in"));
+		Assert.Contains(Host.Log, l => l.StartsWith("Ads stand-in: no rewarded video"));
+		Host.Load("sBank");
+		Host.Step();
+		Tap("button_Facebook");
+		Assert.Equal((100, 0.2f), (I("ZEDS"), C<SpriteRenderer>("button_Facebook").color.a));
+		F("button_Video").SendMessage("showNoVideoDialog");
+		Assert.Equal(1, Count("NoVideo(Clone)"));
+		Host.Run(2.1f);
+		Assert.Equal(0, Count("NoVideo(Clone)"));
+		Host.Load("sUpgrades");
+		F("Managers_UI").SendMessage("showDialogYouEarned1Zed");
+		Host.Run(1);
+		Assert.True(F("DialogYouEarned1Zed(Clone)").transform.position.y > 1.9f);
+		Host.Run(20);
+		Assert.Equal(0, Count("DialogYouEarned1Zed(Clone)"));
 	}
 }
