@@ -14,22 +14,6 @@ namespace Example
 		static string Zeds => EncryptedPlayerPrefs.GetInt("ZEDS").ToString();
 		static string Fuel => EncryptedPlayerPrefs.GetFloat("FUEL").ToString();
 
-		// A finger from one world point to another on the main camera, a few frames a unit.
-		static void Drag(Vector3 from, Vector3 to)
-		{
-			Host.Touch(Host.ScreenPoint(from), TouchPhase.Began);
-			Host.Step();
-			int steps = (int)(Vector3.Distance(from, to) * 6) + 1;
-			for (int i = 1; i <= steps; i++)
-			{
-				Host.Touch(Host.ScreenPoint(Vector3.Lerp(from, to, (float)i / steps)), TouchPhase.Moved);
-				Host.Step();
-			}
-			Host.Touch(Host.ScreenPoint(to), TouchPhase.Ended);
-			Host.Step();
-		}
-
-
 		public static void Main()
 		{
 			Host.Reset(1);
@@ -81,7 +65,7 @@ namespace Example
 			Say($"   {car.name} drives in at {car.transform.position}");
 			int n = int.Parse(car.name.Substring(3));
 			var bay = GameObject.Find("PathBayCar" + n);
-			Drag(car.transform.position, bay.transform.position);
+			Scenes.Drag(car.transform.position, bay.transform.position);
 			Say($"   draw its path through PathBayCar{n}: {GameObject.FindGameObjectsWithTag("pathBall").Length} path balls, green: {GameObject.FindGameObjectsWithTag("pathBall").All(b => b.GetComponent<Renderer>().material.color == Color.green)}");
 			var bar = Host.Find("garageProgress" + n);
 			Host.RunUntil(() => bar.activeSelf, 10);
@@ -92,7 +76,7 @@ namespace Example
 			Say($"   after {EncryptedPlayerPrefs.GetInt("U3" + n)} s it turns round and stops at the garage exit; tutorial 2 shown: {(bool)tutorial}");
 			if (tutorial) Scenes.Tap(GameObject.Find("button_TutorialOK"));
 			Host.Step();
-			Drag(car.transform.position, new Vector3(car.transform.position.x, 0, -9.8f));
+			Scenes.Drag(car.transform.position, new Vector3(car.transform.position.x, 0, -9.8f));
 			Host.RunUntil(() => !car, 15);
 			Say($"   draw it out of the screen: {(car ? "still there" : "it leaves")}, score {Scenes.Shown(GameObject.Find("score"))}, coins {GameObject.FindGameObjectsWithTag("Untagged").Count(o => o.name == "ZedCoin(Clone)")}");
 
@@ -103,7 +87,7 @@ namespace Example
 			var gameOver = new Func<GameObject>(() => GameObject.Find("GameOver(Clone)"));
 			for (int i = 0; i < 20 && GameObject.Find("button_Pause"); i++)
 			{
-				if (cars[0] && cars[1]) Drag(cars[0].transform.position, cars[1].transform.position);
+				if (cars[0] && cars[1]) Scenes.Drag(cars[0].transform.position, cars[1].transform.position);
 				Host.Run(0.5f);
 			}
 			Say($"   crash: game over, score {PlayerPrefs.GetInt("SCORE")} saved, zeds {Zeds}, best {EncryptedPlayerPrefs.GetInt("BEST_SCORE")}; analytics events: {string.Join(", ", Host.Events.Select(e => e.name))}");

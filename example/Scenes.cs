@@ -51,6 +51,22 @@ namespace Example
 			button.GetComponent<touchSprite>() is touchSprite t && !t.setCamGUI || button.GetComponent<onClick_FreeZedButton>() is onClick_FreeZedButton f && !f.setCamGUI
 				? Camera.main : GameObject.Find("CameraGUI").GetComponent<Camera>();
 
+		// A finger from one world point to another on the main camera, a few frames a unit.
+		public static void Drag(Vector3 from, Vector3 to)
+		{
+			Host.Touch(Host.ScreenPoint(from), TouchPhase.Began);
+			Host.Step();
+			int steps = (int)(Vector3.Distance(from, to) * 6) + 1;
+			for (int i = 1; i <= steps; i++)
+			{
+				Host.Touch(Host.ScreenPoint(Vector3.Lerp(from, to, (float)i / steps)), TouchPhase.Moved);
+				Host.Step();
+			}
+			Host.Touch(Host.ScreenPoint(to), TouchPhase.Ended);
+			Host.Step();
+		}
+
+
 		public static Sprite Blank(string name) => new Sprite { name = name };
 		static Sprite[] Blanks(string name, int count) => Enumerable.Range(0, count).Select(i => Blank(name + i)).ToArray();
 

@@ -37,14 +37,31 @@ static class H
 	}
 
 	// The game scene after a first launch, without the first game's tutorials.
-	public static void Game()
+	public static manager_Scene Game(System.Action<manager_Scene> set = null)
 	{
 		Fresh("sSTART");
 		PlayerPrefs.SetInt("TUTORIAL_1", -1);
 		PlayerPrefs.SetInt("TUTORIAL_2", -1);
 		Host.Load("s1");
+		var scene = C<manager_Scene>("Managers");
+		set?.Invoke(scene);
 		Host.Step(2);
+		return scene;
 	}
+
+	public static GameObject[] Cars => GameObject.FindGameObjectsWithTag("explodable");
+	public static GameObject[] Balls => GameObject.FindGameObjectsWithTag("pathBall");
+
+	// The first car to come well onto the screen.
+	public static GameObject OnScreen()
+	{
+		GameObject car = null;
+		Host.RunUntil(() => (car = Cars.FirstOrDefault(c => System.Math.Abs(c.transform.position.x) < 11 && System.Math.Abs(c.transform.position.z) < 8)) != null, 30);
+		return car;
+	}
+
+	public static void Drag(GameObject car, Vector3 to) => Scenes.Drag(car.transform.position, to);
+	public static Vector3 At(string name) => F(name).transform.position;
 
 	public static int Stamp => int.Parse(System.DateTime.Now.ToString("yyMMddHHmm").Substring(1));
 }
