@@ -317,4 +317,100 @@ public class GameTests
 		Host.Touch(Host.ScreenPoint(At("button_PerkSpeed5x"), C<Camera>("CameraGUI")), TouchPhase.Began); Host.Step();
 		Assert.Equal(5f, Time.timeScale);
 	}
+
+	[Fact]
+	public void J25_BonusShowsEveryThirtySecondsACarCollectsItOrItHides()
+	{
+		Game(m => { m.spawnInterval = 100; m.bonuses = new[] { m.bonuses[0] }; });
+		var bonus = F("BonusZed");
+		Vector3 home = bonus.transform.position;
+		Host.Run(29.9f);
+		Assert.False(bonus.activeSelf);
+		Host.Run(0.2f);
+		Assert.True(bonus.activeSelf && F("BonusZedShadow").activeSelf);
+		Assert.InRange(bonus.transform.position.x - home.x, -2, 2);
+		var car = Cars.Single();
+		bonus.transform.position = car.transform.position + car.transform.rotation * Vector3.forward * 2;
+		Assert.True(Host.RunUntil(() => !bonus.activeSelf, 2));
+		Assert.Equal(("1", 1, false), (Shown("score"), Count("ZedCoin(Clone)"), F("BonusZedShadow").activeSelf));
+		Host.Run(15);
+		Assert.Equal(home.x, bonus.transform.position.x);
+		var time = F("BonusTime");
+		time.SetActive(true);
+		Host.Run(9.9f);
+		Assert.True(time.activeSelf);
+		Host.Run(0.2f);
+		Assert.False(time.activeSelf);
+	}
+
+	[Fact]
+	public void BonusTimeTakesTenSecondsOffRunningPerkTimers()
+	{
+		Game();
+		Host.Run(3.1f);
+		Tap("button_PerkStop");
+		F("Managers").SendMessage("giveBonus", "BonusTime");
+		Host.Run(1);
+		Assert.Equal(("4", "49"), (Shown("timerMinutes"), Shown("timerSeconds")));
+	}
+
+	[Fact]
+	public void J26_PauseFreezesAndMovesButtonsAwayUntilContinue()
+	{
+		Game();
+		float y = At("button_Pause").y, speed = At("button_PerkSpeed").y;
+		Tap("button_Pause");
+		Assert.Equal((0f, 30f, 30f, 1), (Time.timeScale, At("button_Pause").y, At("button_PerkSpeed").y, Count("PAUSE(Clone)")));
+		Assert.Contains(Host.Log, l => l.StartsWith("Ads stand-in: no interstitial"));
+		Tap("button_PauseContinue");
+		Host.Step();
+		Assert.Equal((1f, y, speed, 0), (Time.timeScale, At("button_Pause").y, At("button_PerkSpeed").y, Count("PAUSE(Clone)")));
+	}
+
+	[Fact]
+	public void J27_TutorialsPauseMoveTheHandAndCloseOnOK()
+	{
+		Fresh("s1");
+		Host.Step(4);
+		var hand = F("hand");
+		Assert.Equal((1, 0f), (Count("tutorial1(Clone)"), Time.timeScale));
+		Host.Run(0.75f);
+		Assert.InRange(hand.transform.localPosition.x, 2.1f, 2.5f);
+		Host.Run(0.8f);
+		Assert.Equal(-1.8f, hand.transform.localPosition.y, 3);
+		Host.Run(1.1f);
+		Assert.InRange(hand.transform.localPosition.x, 0, 1);
+		Assert.Equal(1, PlayerPrefs.GetInt("TUTORIAL_1"));
+		Tap("button_TutorialOK");
+		Host.Step();
+		Assert.Equal((1f, 0), (Time.timeScale, Count("tutorial1(Clone)")));
+		Host.Run(1.1f);
+		Assert.Equal(-1, PlayerPrefs.GetInt("TUTORIAL_1"));
+		F("Managers").SendMessage("showTutorial", 2);
+		Assert.Equal((1, -1), (Count("tutorial2(Clone)"), PlayerPrefs.GetInt("TUTORIAL_2")));
+	}
+
+	[Fact]
+	public void J28_RecordingStartsWithTheSceneStoppingARunningOne()
+	{
+		Game();
+		Assert.Equal((true, 2), (Host.Recording, Host.RecordingMaxMinutes));
+		Host.Load("s1");
+		Host.Step();
+		Assert.True(Host.Recording);
+		Assert.Contains(Host.Log, l => l.Contains("recording stopped"));
+	}
+
+	[Fact]
+	public void J29_RewardedCloseSitsAtItsCamerasCornerAndResumes()
+	{
+		Fresh();
+		var cam = Scenes.Obj("AdCamera", null, 0, 0, -10).Add<Camera>();
+		Scenes.Obj("MyAds").Add<AdsStandIn>();
+		var close = Scenes.Obj("close", cam.gameObject).Add<onClick_RewardedClose>();
+		Host.Step();
+		Assert.Equal((6.667f - 3, -5f + 2, -9.6f), (close.transform.position.x, close.transform.position.y, close.transform.position.z), new Near());
+		close.SendMessage("touch");
+		Assert.Contains(Host.Log, l => l.StartsWith("Ads stand-in: resumeTheGame"));
+	}
 }

@@ -65,3 +65,20 @@ static class H
 
 	public static int Stamp => int.Parse(System.DateTime.Now.ToString("yyMMddHHmm").Substring(1));
 }
+
+// Equal to three decimals.
+class Near : System.Collections.Generic.IEqualityComparer<(float, float, float)>
+{
+	static bool Eq(float a, float b) => System.Math.Abs(a - b) < 1e-3f;
+	public bool Equals((float, float, float) a, (float, float, float) b) => Eq(a.Item1, b.Item1) && Eq(a.Item2, b.Item2) && Eq(a.Item3, b.Item3);
+	public int GetHashCode((float, float, float) v) => 0;
+}
+
+// Records the messages a script sends to its object or to Managers.
+class Spy : MonoBehaviour
+{
+	public System.Collections.Generic.List<string> got = new System.Collections.Generic.List<string>();
+	void touch() => got.Add("touch");
+	void leftItems(int seconds) => got.Add("leftItems " + seconds);
+	void lvlFailed() => got.Add("lvlFailed");
+}
