@@ -171,13 +171,13 @@ public class GameTests
 	[Fact]
 	public void J19_CrashEndsTheGameOnce()
 	{
-		var scene = Game(m => m.spawnInterval = 3);
+		var scene = Game(m => { m.spawnInterval = 3; EncryptedPlayerPrefs.SetInt("U61", 1); });
 		scene.SendMessage("setScore", 4);
 		EncryptedPlayerPrefs.SetInt("ZEDS", 10);
 		Crash();
 		Assert.Equal((4, 14, 4), (PlayerPrefs.GetInt("SCORE"), I("ZEDS"), I("BEST_SCORE")));
 		Assert.Equal(2, Count("Explosion(Clone)"));
-		Assert.False(F("button_PerkStop").activeSelf || F("button_PerkExplode").activeSelf || F("button_PerkSpeed").activeSelf);
+		Assert.False(F("button_Pause").activeSelf || F("button_PerkStop").activeSelf || F("button_PerkExplode").activeSelf || F("button_PerkSpeed").activeSelf || F("button_PerkSpeed5x").activeSelf);
 		Assert.True(scene.soundCarCrash.isPlaying);
 		var (name, data) = Host.Events.Single();
 		Assert.Equal(("gameOver", 4, 14, 8f), (name, data["score"], data["totalCoins"], data["fuelLeft"]));

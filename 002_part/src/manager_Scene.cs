@@ -156,7 +156,7 @@ public class manager_Scene : MonoBehaviour {
 		if (GameObject.Find("button_PerkStop"))	GameObject.Find("button_PerkStop").SetActive(false);
 		if (GameObject.Find("button_PerkExplode")) GameObject.Find("button_PerkExplode").SetActive(false);
 		if (GameObject.Find("button_PerkSpeed")) GameObject.Find("button_PerkSpeed").SetActive(false);
-		if (GameObject.Find("button_PerkSpeed5x(Clone)")) GameObject.Find("button_PerkSpeed5x(Clone)").SetActive(false);
+		if (GameObject.Find("button_PerkSpeed5x")) GameObject.Find("button_PerkSpeed5x").SetActive(false);
 		
 		if (score > EncryptedPlayerPrefs.GetInt("BEST_SCORE")) EncryptedPlayerPrefs.SetInt("BEST_SCORE", score);
 		
