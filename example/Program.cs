@@ -30,23 +30,28 @@ namespace Example
 			Say($"   tap Play -> {Host.Scene}");
 
 			Say($"2. {Host.Scene}: zeds drawn {Scenes.Shown(GameObject.Find("zeds"))}; stop perk {Scenes.Shown(GameObject.Find("U11"))} s, cooldown {Scenes.Shown(GameObject.Find("U12"))}:{Scenes.Shown(GameObject.Find("U12_seconds"))}, cost {Scenes.Shown(GameObject.Find("UZ11"))}; garage times {string.Join(" ", new[] { "U31", "U32", "U33", "U34" }.Select(n => Scenes.Shown(GameObject.Find(n))))}");
-			Scenes.Tap(GameObject.Find("button_U1"));
-			Host.Run(1);
-			Say($"   tap upgrade 1 -> its dialog slides in to x {GameObject.Find("dialog1").transform.position.x}");
-			int cost = EncryptedPlayerPrefs.GetInt("UZ11");
-			Scenes.Tap(GameObject.Find("button_UP11"));
-			Host.Step();
-			if (Host.Scene == "sBank")
+			for (int round = 0; round < 2; round++)
 			{
-				Say($"   buy the stop perk for {cost} with {Zeds} zeds -> too few: {Host.Scene}");
+				Scenes.Tap(GameObject.Find("button_U1"));
+				Host.Run(1.1f);
+				Say($"   tap upgrade 1 -> its dialog slides in to x {GameObject.Find("dialog1").transform.position.x}");
+				int cost = EncryptedPlayerPrefs.GetInt("UZ11"), zeds = EncryptedPlayerPrefs.GetInt("ZEDS");
+				Scenes.Tap(GameObject.Find("button_UP11"));
+				Host.Step();
+				if (Host.Scene == "sUpgrades")
+				{
+					Say($"   buy the stop perk for {cost} -> stop perk {EncryptedPlayerPrefs.GetInt("U11")} s, zeds {Zeds} (drawn {Scenes.Shown(GameObject.Find("zeds"))})");
+					Scenes.Tap(GameObject.Find("button_OK"));
+					Host.Run(1.1f);
+					break;
+				}
+				Say($"   buy the stop perk for {cost} with {zeds} zeds -> too few: {Host.Scene}");
+				Scenes.Tap(GameObject.Find("button_RateUs"));
+				Host.Run(1.1f);
+				Say($"   tap \"rate us\" -> URL opened: {Host.Urls.LastOrDefault() ?? "none (already used)"}; zeds {Zeds}");
 				Scenes.Tap(GameObject.Find("button_Back"));
 				Host.Step();
-			}
-			else
-			{
-				Say($"   buy the stop perk for {cost} -> stop perk {EncryptedPlayerPrefs.GetInt("U11")} s, zeds {Zeds} (drawn {Scenes.Shown(GameObject.Find("zeds"))})");
-				Scenes.Tap(GameObject.Find("button_OK"));
-				Host.Run(1);
+				Say($"   back -> {Host.Scene}");
 			}
 			string fuelBefore = Fuel;
 			Scenes.Tap(GameObject.Find("button_Go"));
@@ -84,21 +89,18 @@ namespace Example
 			Host.Step();
 			var cars = GameObject.FindGameObjectsWithTag("explodable");
 			Say($"4. {cars[0].name} and {cars[1].name} are on the road; draw {cars[0].name} into {cars[1].name}");
-			var gameOver = new Func<GameObject>(() => GameObject.Find("GameOver(Clone)"));
 			for (int i = 0; i < 20 && GameObject.Find("button_Pause"); i++)
 			{
 				if (cars[0] && cars[1]) Scenes.Drag(cars[0].transform.position, cars[1].transform.position);
 				Host.Run(0.5f);
 			}
 			Say($"   crash: game over, score {PlayerPrefs.GetInt("SCORE")} saved, zeds {Zeds}, best {EncryptedPlayerPrefs.GetInt("BEST_SCORE")}; analytics events: {string.Join(", ", Host.Events.Select(e => e.name))}");
-			Host.RunUntil(() => gameOver(), 5);
+			Host.RunUntil(() => GameObject.Find("GameOver(Clone)"), 5);
 			Host.Step(2);
 			Say($"   ads asked: {Host.Log.Count(l => l.StartsWith("Ads stand-in"))}; the game-over screen shows score {Scenes.Shown(GameObject.Find("lastScore"))}, best {Scenes.Shown(GameObject.Find("bestScore"))}, next rank at {Scenes.Shown(GameObject.Find("nextRankAt"))}");
 			Scenes.Tap(GameObject.Find("button_GameOverContinue"));
-			Host.Step();
-			Host.Step();
+			Host.Step(2);
 			Say($"   continue -> {Host.Scene}, zeds drawn {Scenes.Shown(GameObject.Find("zeds"))}");
-
 		}
 	}
 }

@@ -113,12 +113,12 @@ namespace UnityEngine
 				Debug.LogError("Failed to call function " + name + " of class " + b.GetType().Name + ": it requires 1 parameter.");
 				return true;
 			}
-			object[] args = ps.Length == 0 ? new object[0] : new[] { Convert(value, ps[0].ParameterType) };
 			try
 			{
+				object[] args = ps.Length == 0 ? new object[0] : new[] { Convert(value, ps[0].ParameterType) };
 				if (m.Invoke(b, args) is IEnumerator e) StartCoroutine(b, e);
 			}
-			catch (TargetInvocationException ex) { Debug.LogException(ex.InnerException); }
+			catch (Exception ex) { Debug.LogException(ex is TargetInvocationException t ? t.InnerException : ex); }
 			return true;
 		}
 
