@@ -42,6 +42,7 @@ public class GameTests
 		Fresh("s1");
 		Host.Step(3);
 		Assert.Equal("Car4", Cars.Single().name);
+		Assert.Equal((0, "0", true), (Count("MUSIC_BG"), Shown("score"), C<manager_Scene>("Managers").soundBG.isPlaying));
 	}
 
 	[Fact]

@@ -24,6 +24,12 @@ public class StartTests
 		Tap("button_Play");
 		Assert.Equal("sUpgrades", Host.Scene);
 		Assert.Equal(1, Count("MUSIC_BG"));
+		PlayerPrefs.SetInt("SOUND", 0);
+		Object.Destroy(F("MUSIC_BG"));
+		Host.Step();
+		Host.Load("sSTART");
+		Host.Step();
+		Assert.False(C<AudioSource>("MUSIC_BG").isPlaying);
 	}
 
 	[Fact]
@@ -39,6 +45,10 @@ public class StartTests
 		Assert.Equal(1, PlayerPrefs.GetInt("SOUND"));
 		Assert.Same(sprite, C<SpriteRenderer>("button_Sound").sprite);
 		Assert.True(C<AudioSource>("MUSIC_BG").isPlaying);
+		var scene = Game();
+		Assert.True(scene.soundBG.isPlaying);
+		Scenes.Button("sound", null, 0, 0).Add<onClick_Sound>().SendMessage("touch");
+		Assert.False(scene.soundBG.isPlaying);
 	}
 }
 
