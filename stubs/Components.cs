@@ -57,15 +57,12 @@ namespace UnityEngine
 
 	public sealed class Collider2D : Behaviour
 	{
-		public Vector2 offset;
 		public Vector2 size = new Vector2(1, 1);
 
 		internal bool Contains(Vector2 p)
 		{
 			Vector3 s = transform.lossyScale, c = transform.position;
-			float hx = Math.Abs(size.x * s.x) / 2, hy = Math.Abs(size.y * s.y) / 2;
-			float cx = c.x + offset.x * s.x, cy = c.y + offset.y * s.y;
-			return Math.Abs(p.x - cx) <= hx && Math.Abs(p.y - cy) <= hy;
+			return Math.Abs(p.x - c.x) <= Math.Abs(size.x * s.x) / 2 && Math.Abs(p.y - c.y) <= Math.Abs(size.y * s.y) / 2;
 		}
 	}
 

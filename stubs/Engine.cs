@@ -16,7 +16,7 @@ namespace UnityEngine
 		internal static List<Object> destroyQueue = new List<Object>();
 		internal static List<Coroutine> coroutines = new List<Coroutine>();
 		internal static List<Invocation> invokes = new List<Invocation>();
-		internal static List<GameObject> pendingWake = new List<GameObject>();
+		internal static List<(GameObject, Component)> pendingWake = new List<(GameObject, Component)>();
 		internal static HashSet<(Collider, Collider)> touching = new HashSet<(Collider, Collider)>();
 		internal static List<GameObject> clicks = new List<GameObject>();
 		internal static Dictionary<string, Action> scenes = new Dictionary<string, Action>();
@@ -59,7 +59,7 @@ namespace UnityEngine
 		// objects wait for the next frame, so that it can set their fields first.
 		internal static void Wake(GameObject go, Component only)
 		{
-			if (!inFrame || building) { if (!pendingWake.Contains(go)) pendingWake.Add(go); return; }
+			if (!inFrame || building) { if (!pendingWake.Contains((go, only))) pendingWake.Add((go, only)); return; }
 			foreach (var c in go.components.ToList())
 			{
 				if (only != null && c != only) continue;
@@ -78,9 +78,9 @@ namespace UnityEngine
 			inFrame = true;
 			while (pendingWake.Count > 0)
 			{
-				var go = pendingWake[0];
+				var (go, only) = pendingWake[0];
 				pendingWake.RemoveAt(0);
-				if (go.activeInHierarchy && !go.asset) Wake(go, null);
+				if (go.activeInHierarchy && !go.asset) Wake(go, only);
 			}
 			inFrame = was;
 		}

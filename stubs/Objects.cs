@@ -39,7 +39,6 @@ namespace UnityEngine
 		internal bool activeSelfValue = true, asset, keep;
 		internal readonly List<Component> components = new List<Component>();
 		public Transform transform { get; }
-		public GameObject gameObject => this;
 
 		public GameObject() : this("New Game Object") { }
 		public GameObject(string name)

@@ -121,8 +121,6 @@ namespace UnityEngine
 		public static int GetInt(string key, int defaultValue = 0) => Get(key, defaultValue);
 		public static float GetFloat(string key, float defaultValue = 0) => Get(key, defaultValue);
 		public static string GetString(string key, string defaultValue = "") => Get(key, defaultValue);
-		public static bool HasKey(string key) => values.ContainsKey(key);
-		public static void DeleteAll() { values.Clear(); if (file != null) File.Delete(file); }
 	}
 
 	public static class Physics
