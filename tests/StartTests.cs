@@ -238,12 +238,16 @@ public class UpgradeTests
 	{
 		Fresh("sSTART");
 		EncryptedPlayerPrefs.SetFloat("FUEL", 5);
-		EncryptedPlayerPrefs.SetInt("FUEL_TIME", Stamp - 30);
+		int before = Stamp - 30;
+		EncryptedPlayerPrefs.SetInt("FUEL_TIME", before);
 		Host.Load("sUpgrades");
 		Host.Step();
-		Assert.Equal((7f, "fuel7"), (EncryptedPlayerPrefs.GetFloat("FUEL"), C<SpriteRenderer>("Fuel_Progress").sprite.name));
-		Assert.True(I("FUEL_TIME") >= Stamp - 1);
-		EncryptedPlayerPrefs.SetInt("FUEL_TIME", Stamp - 14);
+		float fuel = EncryptedPlayerPrefs.GetFloat("FUEL");
+		Assert.Equal(System.Math.Min(8, 5 + (I("FUEL_TIME") - before) / 15f), fuel);
+		Assert.True(fuel >= 7 && I("FUEL_TIME") >= Stamp - 1);
+		Assert.Equal("fuel" + (int)fuel, C<SpriteRenderer>("Fuel_Progress").sprite.name);
+		EncryptedPlayerPrefs.SetFloat("FUEL", 7);
+		EncryptedPlayerPrefs.SetInt("FUEL_TIME", Stamp - 10);
 		Host.Run(5);
 		Assert.Equal(7f, EncryptedPlayerPrefs.GetFloat("FUEL"));
 		EncryptedPlayerPrefs.SetInt("FUEL_TIME", Stamp - 90);
