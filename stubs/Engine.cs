@@ -46,7 +46,7 @@ namespace UnityEngine
 			{
 				bool was = before.Contains(o), now = o.activeInHierarchy;
 				if (!was && now && !o.asset) Wake(o, null);
-				if (was && !now) coroutines.RemoveAll(c => c.owner.gameObject == o);
+				if (was && !now) coroutines.RemoveAll(c => ReferenceEquals(c.owner.gameObject, o));
 			}
 		}
 
@@ -62,7 +62,7 @@ namespace UnityEngine
 			if (!inFrame || building) { if (!pendingWake.Contains((go, only))) pendingWake.Add((go, only)); return; }
 			foreach (var c in go.components.ToList())
 			{
-				if (only != null && c != only) continue;
+				if (only != null && !ReferenceEquals(c, only)) continue;
 				c.OnWake();
 				if (c is MonoBehaviour b)
 				{
@@ -234,8 +234,8 @@ namespace UnityEngine
 					o.destroyed = true;
 					objects.Remove(o);
 					foreach (var c in o.components) c.destroyed = true;
-					coroutines.RemoveAll(c => c.owner.gameObject == o);
-					invokes.RemoveAll(i => i.owner.gameObject == o);
+					coroutines.RemoveAll(c => ReferenceEquals(c.owner.gameObject, o));
+					invokes.RemoveAll(i => ReferenceEquals(i.owner.gameObject, o));
 				}
 				go.transform.parent?.children.Remove(go.transform);
 			}
