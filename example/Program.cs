@@ -65,8 +65,7 @@ namespace Example
 			Say($"3. {Host.Scene}: score {Scenes.Shown(GameObject.Find("score"))}, tutorial 1 shown: {(bool)tutorial}, game paused: {Time.timeScale == 0}");
 			if (tutorial) Scenes.Tap(GameObject.Find("button_TutorialOK"));
 			Host.Run(1);
-			var car = GameObject.FindGameObjectsWithTag("explodable").First();
-			Host.RunUntil(() => Math.Abs(car.transform.position.x) < 11 && Math.Abs(car.transform.position.z) < 8, 10);
+			var car = Scenes.OnScreen();
 			Say($"   {car.name} drives in at {car.transform.position}");
 			int n = int.Parse(car.name.Substring(3));
 			var bay = GameObject.Find("PathBayCar" + n);
@@ -85,15 +84,8 @@ namespace Example
 			Host.RunUntil(() => !car, 15);
 			Say($"   draw it out of the screen: {(car ? "still there" : "it leaves")}, score {Scenes.Shown(GameObject.Find("score"))}, coins {GameObject.FindGameObjectsWithTag("Untagged").Count(o => o.name == "ZedCoin(Clone)")}");
 
-			Host.RunUntil(() => GameObject.FindGameObjectsWithTag("explodable").Length >= 2, 60);
-			Host.Step();
-			var cars = GameObject.FindGameObjectsWithTag("explodable");
+			var cars = Scenes.Crash();
 			Say($"4. {cars[0].name} and {cars[1].name} are on the road; draw {cars[0].name} into {cars[1].name}");
-			for (int i = 0; i < 20 && GameObject.Find("button_Pause"); i++)
-			{
-				if (cars[0] && cars[1]) Scenes.Drag(cars[0].transform.position, cars[1].transform.position);
-				Host.Run(0.5f);
-			}
 			Say($"   crash: game over, score {PlayerPrefs.GetInt("SCORE")} saved, zeds {Zeds}, best {EncryptedPlayerPrefs.GetInt("BEST_SCORE")}; analytics events: {string.Join(", ", Host.Events.Select(e => e.name))}");
 			Host.RunUntil(() => GameObject.Find("GameOver(Clone)"), 5);
 			Host.Step(2);

@@ -67,6 +67,30 @@ namespace Example
 		}
 
 
+		public static GameObject[] Cars => GameObject.FindGameObjectsWithTag("explodable");
+
+		// The first car to come well onto the screen.
+		public static GameObject OnScreen()
+		{
+			GameObject car = null;
+			Host.RunUntil(() => (car = Cars.FirstOrDefault(c => Math.Abs(c.transform.position.x) < 11 && Math.Abs(c.transform.position.z) < 8)) != null, 30);
+			return car;
+		}
+
+		// Waits for two cars, then draws the first into the second until the game is over.
+		public static GameObject[] Crash()
+		{
+			Host.RunUntil(() => Cars.Length >= 2, 60);
+			Host.Step();
+			var cars = Cars;
+			for (int i = 0; i < 30 && GameObject.Find("button_Pause"); i++)
+			{
+				if (cars[0] && cars[1]) Drag(cars[0].transform.position, cars[1].transform.position);
+				Host.Run(0.3f);
+			}
+			return cars;
+		}
+
 		public static Sprite Blank(string name) => new Sprite { name = name };
 		static Sprite[] Blanks(string name, int count) => Enumerable.Range(0, count).Select(i => Blank(name + i)).ToArray();
 

@@ -157,25 +157,13 @@ public class GameTests
 		Assert.True(car);
 	}
 
-	static void Crash()
-	{
-		Host.RunUntil(() => Cars.Length >= 2, 30);
-		Host.Step();
-		var cars = Cars;
-		for (int i = 0; i < 30 && F("button_Pause").activeSelf; i++)
-		{
-			if (cars[0] && cars[1]) Drag(cars[0], cars[1].transform.position);
-			Host.Run(0.3f);
-		}
-	}
-
 	[Fact]
 	public void J19_CrashEndsTheGameOnce()
 	{
 		var scene = Game(m => { m.spawnInterval = 3; EncryptedPlayerPrefs.SetInt("U61", 1); });
 		scene.SendMessage("setScore", 4);
 		EncryptedPlayerPrefs.SetInt("ZEDS", 10);
-		Crash();
+		Scenes.Crash();
 		Assert.Equal((4, 14, 4), (PlayerPrefs.GetInt("SCORE"), I("ZEDS"), I("BEST_SCORE")));
 		Assert.Equal(2, Count("Explosion(Clone)"));
 		Assert.False(F("button_Pause").activeSelf || F("button_PerkStop").activeSelf || F("button_PerkExplode").activeSelf || F("button_PerkSpeed").activeSelf || F("button_PerkSpeed5x").activeSelf);

@@ -49,16 +49,10 @@ static class H
 		return scene;
 	}
 
-	public static GameObject[] Cars => GameObject.FindGameObjectsWithTag("explodable");
+	public static GameObject[] Cars => Scenes.Cars;
 	public static GameObject[] Balls => GameObject.FindGameObjectsWithTag("pathBall");
 
-	// The first car to come well onto the screen.
-	public static GameObject OnScreen()
-	{
-		GameObject car = null;
-		Host.RunUntil(() => (car = Cars.FirstOrDefault(c => System.Math.Abs(c.transform.position.x) < 11 && System.Math.Abs(c.transform.position.z) < 8)) != null, 30);
-		return car;
-	}
+	public static GameObject OnScreen() => Scenes.OnScreen();
 
 	public static void Drag(GameObject car, Vector3 to) => Scenes.Drag(car.transform.position, to);
 	public static Vector3 At(string name) => F(name).transform.position;
