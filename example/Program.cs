@@ -22,8 +22,11 @@ namespace Example
 			Scenes.RegisterAll();
 
 			bool first = EncryptedPlayerPrefs.GetInt("FIRST_LAUNCH") == 0;
-			Host.Load("sSTART");
+			Host.Load("sSplash");
 			Host.Step();
+			Scenes.Tap(GameObject.Find("button_Later"));
+			Host.Step();
+			Say($"0. sSplash: tap \"later\" -> {Host.Scene}");
 			Say($"1. {Host.Scene}: {(first ? "first launch, defaults written" : "not the first launch, defaults kept")}; zeds {Zeds}, fuel {Fuel}, music playing: {GameObject.Find("MUSIC_BG").GetComponent<AudioSource>().isPlaying}");
 			Scenes.Tap(GameObject.Find("button_Play"));
 			Host.Step();

@@ -15,12 +15,17 @@ namespace Example
 
 		public static void RegisterAll()
 		{
+			Host.Register("sSplash", BuildSplash);
+			Host.Register("sLoader", BuildLoader);
 			Host.Register("sSTART", BuildStart);
+			Host.Register("sCredits", BuildCredits);
 			Host.Register("sUpgrades", BuildUpgrades);
 			Host.Register("sBank", BuildBank);
 			Host.Register("sFuelDrop", BuildFuelDrop);
 			Host.Register("s1", BuildGame);
 			Host.Register("s1_small", BuildGame);
+			Host.Register("sEndOfDemo", BuildEndOfDemo);
+			Host.Register("RewardedAdScene", BuildRewardedAd);
 		}
 
 		public static GameObject Obj(string name, GameObject parent = null, float x = 0, float y = 0, float z = 0)
@@ -51,18 +56,22 @@ namespace Example
 			button.GetComponent<touchSprite>() is touchSprite t && !t.setCamGUI || button.GetComponent<onClick_FreeZedButton>() is onClick_FreeZedButton f && !f.setCamGUI
 				? Camera.main : GameObject.Find("CameraGUI").GetComponent<Camera>();
 
-		// A finger from one world point to another on the main camera, a few frames a unit.
-		public static void Drag(Vector3 from, Vector3 to)
+		// A finger from one world point through the others on the main camera, a few frames a unit.
+		public static void Drag(params Vector3[] points)
 		{
-			Host.Touch(Host.ScreenPoint(from), TouchPhase.Began);
+			Host.Touch(Host.ScreenPoint(points[0]), TouchPhase.Began);
 			Host.Step();
-			int steps = (int)(Vector3.Distance(from, to) * 6) + 1;
-			for (int i = 1; i <= steps; i++)
+			for (int p = 1; p < points.Length; p++)
 			{
-				Host.Touch(Host.ScreenPoint(Vector3.Lerp(from, to, (float)i / steps)), TouchPhase.Moved);
-				Host.Step();
+				Vector3 from = points[p - 1], to = points[p];
+				int steps = (int)(Vector3.Distance(from, to) * 6) + 1;
+				for (int i = 1; i <= steps; i++)
+				{
+					Host.Touch(Host.ScreenPoint(Vector3.Lerp(from, to, (float)i / steps)), TouchPhase.Moved);
+					Host.Step();
+				}
 			}
-			Host.Touch(Host.ScreenPoint(to), TouchPhase.Ended);
+			Host.Touch(Host.ScreenPoint(points[points.Length - 1]), TouchPhase.Ended);
 			Host.Step();
 		}
 
@@ -116,9 +125,9 @@ namespace Example
 			return go;
 		}
 
-		static GameObject Trigger(string name, float x, float z, Vector3 size, string tag = "Untagged")
+		static GameObject Trigger(string name, float x, float z, Vector3 size, string tag = "Untagged", GameObject parent = null)
 		{
-			var go = Obj(name, null, x, 0, z);
+			var go = Obj(name, parent, x, 0, z);
 			go.tag = tag;
 			go.Add<Collider>(c => { c.size = size; c.isTrigger = true; });
 			return go;
@@ -132,8 +141,13 @@ namespace Example
 			main.tag = "MainCamera";
 			if (topDown) main.transform.rotation = Quaternion.Euler(90, 0, 0);
 			main.Add<Camera>(c => c.orthographicSize = topDown ? 10 : 5);
-			if (!Host.Find("MyAds")) UnityEngine.Object.DontDestroyOnLoad(Obj("MyAds").Add<AdsStandIn>());
+			Ads();
 			return Obj("CameraGUI", null, 100, 0, -10).Add<Camera>();
+		}
+
+		static void Ads()
+		{
+			if (!Host.Find("MyAds")) UnityEngine.Object.DontDestroyOnLoad(Obj("MyAds").Add<AdsStandIn>());
 		}
 
 		static GameObject Music()
@@ -145,7 +159,26 @@ namespace Example
 
 		static void Loading(GameObject managers) => managers.Add<show_Loading>(s => s.loading = Plain(Host.Prefab("Loading")));
 
-		static void SoundButton() => Button("button_Sound", null, 5.5f, 4).Add<onClick_Sound>(s => s.soundIsOffSprite = Blank("soundOff"));
+		static void SoundButton(GameObject parent = null, float x = 5.5f, float y = 4, bool gui = false) =>
+			Button("button_Sound", parent, x, y, gui).Add<onClick_Sound>(s => s.soundIsOffSprite = Blank("soundOff"));
+
+		// A back button, also pressed by the device's back key.
+		static void Back(string scene)
+		{
+			var back = Button("button_Back", null, -5, -4);
+			back.Add<onClick_LoadScene>(l => l.loadScene = scene);
+			back.Add<back_DeviceButton>(b => b.thisIsBack = true);
+		}
+
+		// The game's first scene: "try now" visits the store page first, "later" goes straight on.
+		public static void BuildSplash()
+		{
+			Cameras(false);
+			Button("button_TryNow", null, -2, -2).Add<on_Splash>(s => s.tryNow = true);
+			Button("button_Later", null, 2, -2).Add<on_Splash>(s => s.later = true);
+		}
+
+		public static void BuildLoader() => Obj("GoogleCenter").Add<GoogleCenter>();
 
 		public static void BuildStart()
 		{
@@ -155,7 +188,23 @@ namespace Example
 			Loading(managers);
 			Button("button_Play", null, 0, -2).Add<onClick_Play>(p => p.thisIsSTART = true);
 			SoundButton();
+			Button("button_Credits", null, -5.5f, 4).Add<onClick_LoadScene>(l => l.loadScene = "sCredits");
 			Obj("backKey").Add<back_DeviceButton>(b => b.thisIsSTART = true);
+		}
+
+		public static void BuildCredits()
+		{
+			Cameras(false);
+			var ui = Obj("Managers_UI");
+			ui.Add<manager_Upgrades>(u => u.thisIsCredits = true);
+			Loading(ui);
+			Button("button_RateUs", null, -4.5f, 2).Add<facebook>(f => { f.thisIsRateUs = true; f.GooglePlay = true; });
+			Button("button_MoreGames", null, -1.5f, 2).Add<facebook>(f => { f.thisIsMoreGames = true; f.GooglePlay = true; });
+			Button("button_Facebook", null, 1.5f, 2).Add<facebook>(f => f.thisIsFacebook = true);
+			Button("button_Site", null, 4.5f, 2).Add<facebook>(f => f.thisIsWelraRia = true);
+			Button("button_PrivacyPolicy", null, 0, 0).Add<facebook>(f => f.thisIsPrivacyPolicy = true);
+			Button("button_MusicBy", null, 0, -2).Add<onClick_MusicBy>();
+			Back("sSTART");
 		}
 
 		// Each upgrade's step and its maximum.
@@ -243,9 +292,7 @@ namespace Example
 			FreeZeds("button_MoreGames", 1.5f, 0, z => { z.thisIsMoreGames = true; z.GooglePlay = true; });
 			FreeZeds("button_Offers", 4.5f, 0, z => z.thisIsOffers = true);
 			FreeZeds("button_Video", 0, -2, z => { z.thisIsVideo1 = true; z.noVideoTexture = Plain(Host.Prefab("NoVideo")); });
-			var back = Button("button_Back", null, -5, -4);
-			back.Add<onClick_LoadScene>(l => l.loadScene = "sUpgrades");
-			back.Add<back_DeviceButton>(b => b.thisIsBack = true);
+			Back("sUpgrades");
 		}
 
 		public static void BuildFuelDrop()
@@ -360,24 +407,33 @@ namespace Example
 			}
 			ms.flagSpawnPointsAvailable = new bool[spawns.Length];
 
-			void Exit(string name, Vector3 size, Action<exit_Position> set) => Trigger(name, 0, 0, size, "exit").Add(set);
-			Exit("exitRight", new Vector3(1, 2, 40), e => e.exitRight = true);
-			Exit("exitLeft", new Vector3(1, 2, 40), e => e.exitLeft = true);
-			Exit("exitTop", new Vector3(40, 2, 1), e => e.exitTop = true);
-			Exit("exitBottom", new Vector3(40, 2, 1), e => e.exitBottom = true);
+			// Each exit line at its screen edge, a U-turn line just beyond it (the spawn points
+			// overlap it, while a new car ignores what it touches).
+			void Exit(string name, Vector3 size, float x, float z, Action<exit_Position> set)
+			{
+				var exit = Trigger(name, 0, 0, size, "exit");
+				exit.Add(set);
+				Trigger(name + "Beyond", x, z, size, "uturn_2", exit);
+			}
+			Exit("exitRight", new Vector3(1, 2, 40), 1, 0, e => e.exitRight = true);
+			Exit("exitLeft", new Vector3(1, 2, 40), -1, 0, e => e.exitLeft = true);
+			Exit("exitTop", new Vector3(40, 2, 1), 0, 1, e => e.exitTop = true);
+			Exit("exitBottom", new Vector3(40, 2, 1), 0, -1, e => e.exitBottom = true);
 			Trigger("Bump", 0, -7, new Vector3(2, 2, 2)).Add<Bump_Collision>();
 
 			// Garages along the top, open towards -z: the bay in front, then the garage with its
-			// exit line near the door and its centre at the back.
+			// exit line near the door and its centre where the car is steered; between the bays,
+			// U-turn lines for a car on no path.
 			ms.garageProgresses = new GameObject[4];
 			ms.busy = new GameObject[5];
 			for (int n = 1; n <= 4; n++)
 			{
 				float x = -9 + 6 * (n - 1);
 				Trigger("GarageCar" + n, x, 6.75f, new Vector3(2, 2, 4.5f), "garage").Add<garage_Collision>(g => g.thisIsGarage = true);
-				Trigger("GarageCenterCar" + n, x, 7.75f, new Vector3(1, 2, 0.5f), "garage");
+				Trigger("GarageCenterCar" + n, x, 6.75f, new Vector3(1, 2, 0.5f), "garage");
 				Trigger("GarageExitCar" + n, x, 5.15f, new Vector3(2, 2, 0.3f), "garage").Add<garage_Collision>(g => g.thisIsGarageExit = true);
 				Trigger("PathBayCar" + n, x, 3, new Vector3(2, 2, 1.5f));
+				if (n < 4) Trigger("uturnLine" + n, x + 3, 3, new Vector3(4, 2, 0.3f), "uturn");
 				var background = Plain(Obj("garageProgressBG" + n, null, x, 1, 4));
 				background.SetActive(false);
 				ms.garageProgresses[n - 1] = Plain(Obj("garageProgress" + n, null, x, 1, 4));
@@ -410,6 +466,10 @@ namespace Example
 			var pause = Plain(Host.Prefab("PAUSE"));
 			pause.transform.position = new Vector3(100, 0, 0);
 			Button("button_PauseContinue", pause, 0, 0, true).Add<onClick_PauseContinue>();
+			SoundButton(pause, 2, 0, true);
+			var restart = Plain(Obj("button_PauseRestart", pause, -2, 0));
+			restart.Add<Collider2D>(c => c.size = new Vector2(1.5f, 1));
+			restart.Add<restartLevel>();
 			ms.pauseButton.Add<onClick_Pause>(p => p.PAUSE = pause);
 			ms.pauseButton.Add<back_DeviceButton>(b => b.thisIsPause = true);
 			ms.pauseButton.Add<buttons_Pos>(b => { b.thisIsPause = true; b.setCamGUI = true; });
@@ -442,6 +502,24 @@ namespace Example
 			perkExplosion.Add<explosionPerk>();
 			Obj("sparks", perkExplosion).Add<ParticleSystem>();
 			ms.explosion = perkExplosion;
+		}
+
+		public static void BuildEndOfDemo()
+		{
+			Cameras(false);
+			Plain(Obj("endOfDemo")).Add<endofdemo>();
+		}
+
+		// The rewarded-ad screen: its own camera, the close button at its corner. Only the host
+		// loads it (the ads stand-in shows no ad).
+		public static void BuildRewardedAd()
+		{
+			var cam = Obj("RewardedCamera", null, 0, 0, -10);
+			cam.tag = "MainCamera";
+			cam.Add<Camera>();
+			Ads();
+			Obj("RewardedAdScene").Add<RewardedAdScene>();
+			Button("button_RewardedClose", cam, 0, 0).Add<onClick_RewardedClose>();
 		}
 	}
 }

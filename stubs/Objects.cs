@@ -185,8 +185,11 @@ namespace UnityEngine
 		internal Vector3 InverseTransformPoint(Vector3 p)
 		{
 			Vector3 local = rotation.Inverse() * (p - position), s = lossyScale;
-			return new Vector3(local.x / s.x, local.y / s.y, local.z / s.z);
+			return new Vector3(Over(local.x, s.x, 0), Over(local.y, s.y, 0), Over(local.z, s.z, 0));
 		}
+
+		// A parent's zero-scaled axis keeps the child on the parent on that axis, at its own scale.
+		static float Over(float a, float b, float zero) => b == 0 ? zero : a / b;
 
 		// Setting the parent keeps the world position, rotation and scale.
 		public Transform parent
@@ -204,7 +207,8 @@ namespace UnityEngine
 				});
 				position = p;
 				rotation = r;
-				localScale = value is null ? s : new Vector3(s.x / value.lossyScale.x, s.y / value.lossyScale.y, s.z / value.lossyScale.z);
+				Vector3 ps = value is null ? Vector3.one : value.lossyScale;
+				localScale = new Vector3(Over(s.x, ps.x, s.x), Over(s.y, ps.y, s.y), Over(s.z, ps.z, s.z));
 				if (value != null && value.gameObject.asset) Engine.MakeAsset(gameObject);
 			}
 		}

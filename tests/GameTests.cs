@@ -146,6 +146,38 @@ public class GameTests
 	}
 
 	[Fact]
+	public void CarEnteringItsGarageFromTheSideWaitsAndTurnsRound()
+	{
+		Game(m => { m.spawnInterval = 100; for (int i = 1; i <= 4; i++) EncryptedPlayerPrefs.SetInt("U3" + i, 2); });
+		var car = OnScreen();
+		int n = car.name[3] - '0';
+		float x = At("GarageCar" + n).x;
+		Vector3 p = car.transform.position;
+		Scenes.Drag(p, new Vector3(p.x, 0, 0), new Vector3(x - 3, 0, 0), new Vector3(x - 3, 0, 6.75f), new Vector3(x - 1.2f, 0, 6.75f));
+		var bar = F("garageProgress" + n);
+		Assert.True(Host.RunUntil(() => bar.activeSelf, 15));
+		Host.Run(0.5f);
+		Vector3 waiting = car.transform.position;
+		Host.Run(1);
+		Assert.Equal(waiting, car.transform.position);
+		Assert.True(Host.RunUntil(() => !bar.activeSelf, 3));
+		Assert.Equal((180f, x), (car.transform.eulerAngles.y, car.transform.position.x));
+		Assert.True(F("PathBayCar" + n));
+	}
+
+	[Fact]
+	public void CarOnNoPathTurnsRoundAtTheLineBetweenTheBays()
+	{
+		Game(m => m.spawnInterval = 100);
+		var car = OnScreen();
+		Vector3 p = car.transform.position;
+		Scenes.Drag(p, new Vector3(p.x, 0, 0), new Vector3(0, 0, 0), new Vector3(0, 0, 1.5f));
+		Assert.True(Host.RunUntil(() => Vector3.Dot(car.transform.rotation * Vector3.forward, Vector3.forward) < 0, 10));
+		Assert.Empty(Balls);
+		Assert.InRange(car.transform.position.z, 1, 3);
+	}
+
+	[Fact]
 	public void CarReachingAnExitWithoutAVisitTurnsRound()
 	{
 		Game(m => m.spawnInterval = 100);
@@ -394,12 +426,11 @@ public class GameTests
 	public void J29_RewardedCloseSitsAtItsCamerasCornerAndResumes()
 	{
 		Fresh();
-		var cam = Scenes.Obj("AdCamera", null, 0, 0, -10).Add<Camera>();
-		Scenes.Obj("MyAds").Add<AdsStandIn>();
-		var close = Scenes.Obj("close", cam.gameObject).Add<onClick_RewardedClose>();
+		Host.Load("RewardedAdScene");
 		Host.Step();
-		Assert.Equal((6.667f - 3, -5f + 2, -9.6f), (close.transform.position.x, close.transform.position.y, close.transform.position.z), new Near());
-		close.SendMessage("touch");
+		var close = At("button_RewardedClose");
+		Assert.Equal((6.667f - 3, -5f + 2, -9.6f), (close.x, close.y, close.z), new Near());
+		Tap("button_RewardedClose");
 		Assert.Contains(Host.Log, l => l.StartsWith("Ads stand-in: resumeTheGame"));
 	}
 }

@@ -34,12 +34,14 @@ public class PartsTests
 		var prefab = Host.Prefab("digitTexture");
 		prefab.Add<GUITexture>();
 		var textures = Enumerable.Range(0, 10).Select(i => new Texture2D { name = "t" + i }).ToArray();
-		var display = Scenes.Obj("display").Add<DigitTextureDisplay>(d => { d.digitTexture = prefab.GetComponent<GUITexture>(); d.digit0 = textures[0]; d.digit3 = textures[3]; d.digit5 = textures[5]; });
+		var display = Scenes.Obj("display", null, 0.5f, 0.5f).Add<DigitTextureDisplay>(d => { d.digitTexture = prefab.GetComponent<GUITexture>(); d.digit0 = textures[0]; d.digit3 = textures[3]; d.digit5 = textures[5]; });
+		display.transform.localScale = new Vector3(0, 0, 1);
 		display.gameObject.Add<GUITexture>(g => g.pixelInset = new Rect(10, 0, 20, 30));
 		display.drawDigits("305");
 		var insets = Kids(display).Select(k => k.GetComponent<GUITexture>());
 		Assert.Equal(new[] { 10f, 30f, 50f }, insets.Select(g => g.pixelInset.x));
 		Assert.Equal(new[] { "t3", "t0", "t5" }, insets.Select(g => g.texture.name));
+		Assert.Equal(new[] { false, true, false }, insets.Select(g => g.HitTest(new Vector3(512 + 35, 384 + 15, 0))));
 
 		var seconds = Scenes.Digits("seconds", null, 0, 0);
 		var minutes = Scenes.Digits("minutes", null, 0, 0);

@@ -47,7 +47,8 @@ public class StartTests
 		Assert.True(C<AudioSource>("MUSIC_BG").isPlaying);
 		var scene = Game();
 		Assert.True(scene.soundBG.isPlaying);
-		Scenes.Button("sound", null, 0, 0).Add<onClick_Sound>().SendMessage("touch");
+		Tap("button_Pause");
+		Tap("button_Sound");
 		Assert.False(scene.soundBG.isPlaying);
 	}
 }
@@ -58,19 +59,21 @@ public class MenuTests
 	public void J1_SplashVisitsTheStoreOrGoesStraightToStart()
 	{
 		Fresh();
-		Make<on_Splash>(s => s.tryNow = true).SendMessage("touch");
+		Host.Load("sSplash");
+		Tap("button_TryNow");
 		Assert.Equal(1, PlayerPrefs.GetInt("DAS_VISITED"));
 		Assert.Single(Host.Urls);
 		Host.Run(0.45f);
-		Assert.Null(Host.Scene);
+		Assert.Equal("sSplash", Host.Scene);
 		Host.Run(0.1f);
 		Assert.Equal("sSTART", Host.Scene);
 		Fresh();
-		Make<on_Splash>().SendMessage("touch");
-		Host.Step();
+		Host.Load("sSplash");
+		Tap("button_Later");
 		Assert.Equal(("sSTART", 0), (Host.Scene, PlayerPrefs.GetInt("DAS_VISITED")));
 		Fresh();
-		Make<GoogleCenter>();
+		Host.Load("sLoader");
+		Host.Step();
 		Assert.Equal("sSTART", Host.Scene);
 	}
 
@@ -99,19 +102,25 @@ public class MenuTests
 	[Fact]
 	public void J5_LinksOpenThePageOfTheirFlag()
 	{
-		Fresh();
-		Make<facebook>(f => { f.thisIsRateUs = true; f.iOS = true; }).SendMessage("touch");
-		Make<facebook>(f => { f.thisIsMoreGames = true; f.GooglePlay = true; }).SendMessage("touch");
-		Make<facebook>(f => f.thisIsFacebook = true).SendMessage("touch");
-		Make<facebook>(f => f.thisIsPrivacyPolicy = true).SendMessage("touch");
-		Make<facebook>(f => f.thisIsRateUs = true).SendMessage("touch");
-		Make<onClick_MusicBy>().SendMessage("touch");
-		Assert.Equal(5, Host.Urls.Count);
-		Assert.StartsWith("itms-apps://", Host.Urls[0]);
+		Fresh("sSTART");
+		Tap("button_Credits");
+		Assert.Equal("sCredits", Host.Scene);
+		foreach (var link in new[] { "button_RateUs", "button_MoreGames", "button_Facebook", "button_Site", "button_PrivacyPolicy", "button_MusicBy" }) Tap(link);
+		var rate = C<facebook>("button_RateUs");
+		rate.GooglePlay = false;
+		rate.SendMessage("touch");
+		rate.iOS = true;
+		rate.SendMessage("touch");
+		Assert.Equal(7, Host.Urls.Count);
+		Assert.StartsWith("https://play.google.com/store/apps/details", Host.Urls[0]);
 		Assert.Contains("developer", Host.Urls[1]);
 		Assert.Contains("facebook", Host.Urls[2]);
-		Assert.EndsWith("privacypolicy.htm", Host.Urls[3]);
-		Assert.Contains("soundcloud", Host.Urls[4]);
+		Assert.Equal(("http://www.welraria.example", "http://www.welraria.example/privacypolicy.htm"), (Host.Urls[3], Host.Urls[4]));
+		Assert.Contains("soundcloud", Host.Urls[5]);
+		Assert.StartsWith("itms-apps://", Host.Urls[6]);
+		Host.Key(KeyCode.Escape);
+		Host.Step();
+		Assert.Equal("sSTART", Host.Scene);
 	}
 
 	[Fact]
@@ -124,20 +133,26 @@ public class MenuTests
 		Assert.Equal("sBank", Host.Scene);
 		Game();
 		F("Managers").SendMessage("setScore", 3);
-		Make<onClickSprite_Restart>().SendMessage("touch");
+		Tap("button_Pause");
+		Host.Click(F("button_PauseRestart"));
+		Host.Step(2);
+		Assert.Equal(("s1", "0", 0), (Host.Scene, Shown("score"), Count("PAUSE(Clone)")));
+		F("Managers").SendMessage("setScore", 3);
+		Object.Instantiate(C<manager_Scene>("Managers").gameOver);
+		Host.Step();
+		Tap("button_Restart");
 		Host.Step(2);
 		Assert.Equal(("s1", "0"), (Host.Scene, Shown("score")));
-		Host.Click(Make<restartLevel>().gameObject);
+		Object.Instantiate(C<manager_Scene>("Managers").gameOver);
 		Host.Step();
-		Assert.Equal("s1", Host.Scene);
-		Make<onClick_GameOverContinue>().SendMessage("touch");
+		F("button_GameOverContinue").SendMessage("touch");
 		Assert.Equal(1, Count("Loading(Clone)"));
 		Host.Step();
 		Assert.Equal("sUpgrades", Host.Scene);
-		Host.Load("sSTART");
-		Make<endofdemo>();
+		Host.Step();
+		Host.Load("sEndOfDemo");
 		Host.Run(4.9f);
-		Assert.Equal("sSTART", Host.Scene);
+		Assert.Equal("sEndOfDemo", Host.Scene);
 		Host.Run(0.2f);
 		Assert.Equal("sUpgrades", Host.Scene);
 	}
@@ -159,7 +174,8 @@ public class UpgradeTests
 		Assert.Equal(1, Count("MUSIC_BG"));
 		Assert.Equal(("42", "15", "5", "00", "10", "8", "40", "50"), (Shown("zeds"), Shown("U11"), Shown("U12"), Shown("U12_seconds"), Shown("UZ11"), Shown("U34"), Shown("U41"), Shown("UZ42")));
 		Time.timeScale = 0;
-		Make<manager_Upgrades>(m => m.thisIsCredits = true);
+		Host.Load("sCredits");
+		Host.Step();
 		Assert.Equal(1f, Time.timeScale);
 		Assert.DoesNotContain(Host.Log, l => l.StartsWith("Exception"));
 	}
