@@ -116,11 +116,18 @@ namespace Example
 			return go;
 		}
 
-		// A sprite button pressed through touchSprite, seen by the main camera or CameraGUI.
-		public static GameObject Button(string name, GameObject parent, float x, float y, bool gui = false)
+		// A sprite with a button-sized Collider2D, for a script that reads presses itself.
+		static GameObject Pressable(string name, GameObject parent, float x, float y)
 		{
 			var go = Plain(Obj(name, parent, x, y));
 			go.Add<Collider2D>(c => c.size = new Vector2(1.5f, 1));
+			return go;
+		}
+
+		// A sprite button pressed through touchSprite, seen by the main camera or CameraGUI.
+		public static GameObject Button(string name, GameObject parent, float x, float y, bool gui = false)
+		{
+			var go = Pressable(name, parent, x, y);
 			go.Add<touchSprite>(t => t.setCamGUI = gui);
 			return go;
 		}
@@ -269,12 +276,7 @@ namespace Example
 			SoundButton();
 		}
 
-		static void FreeZeds(string name, float x, float y, Action<onClick_FreeZedButton> set)
-		{
-			var go = Plain(Obj(name, null, x, y));
-			go.Add<Collider2D>(c => c.size = new Vector2(1.5f, 1));
-			go.Add(set);
-		}
+		static void FreeZeds(string name, float x, float y, Action<onClick_FreeZedButton> set) => Pressable(name, null, x, y).Add(set);
 
 		public static void BuildBank()
 		{
@@ -467,9 +469,7 @@ namespace Example
 			pause.transform.position = new Vector3(100, 0, 0);
 			Button("button_PauseContinue", pause, 0, 0, true).Add<onClick_PauseContinue>();
 			SoundButton(pause, 2, 0, true);
-			var restart = Plain(Obj("button_PauseRestart", pause, -2, 0));
-			restart.Add<Collider2D>(c => c.size = new Vector2(1.5f, 1));
-			restart.Add<restartLevel>();
+			Pressable("button_PauseRestart", pause, -2, 0).Add<restartLevel>();
 			ms.pauseButton.Add<onClick_Pause>(p => p.PAUSE = pause);
 			ms.pauseButton.Add<back_DeviceButton>(b => b.thisIsPause = true);
 			ms.pauseButton.Add<buttons_Pos>(b => { b.thisIsPause = true; b.setCamGUI = true; });
@@ -477,8 +477,7 @@ namespace Example
 			ms.perkExplodeTimer = Perk("button_PerkExplode", false);
 			foreach (var five in new[] { false, true })
 			{
-				var speed = Plain(Obj(five ? "button_PerkSpeed5x" : "button_PerkSpeed", null, 94, 0));
-				speed.Add<Collider2D>(c => c.size = new Vector2(1.5f, 1));
+				var speed = Pressable(five ? "button_PerkSpeed5x" : "button_PerkSpeed", null, 94, 0);
 				speed.Add<buttons_Pos>(p => { p.thisIsSpeed = !five; p.thisIsSpeed5x = five; p.setCamGUI = true; });
 				speed.Add<onClick_PerkSpeed>(p => { p.thisIsSpeed = !five; p.thisIsSpeed5x = five; p.cam = gui; });
 			}
