@@ -322,6 +322,7 @@ public class GameTests
 		var at = Host.ScreenPoint(At("button_PerkSpeed"), C<Camera>("CameraGUI"));
 		Host.Touch(at, TouchPhase.Began); Host.Step();
 		Assert.Equal(3f, Time.timeScale);
+		Host.Touch(at, TouchPhase.Stationary); Host.Step();
 		Host.Touch(at, TouchPhase.Moved); Host.Step();
 		Assert.Equal(3f, Time.timeScale);
 		Host.Touch(at, TouchPhase.Ended); Host.Step();
@@ -342,7 +343,7 @@ public class GameTests
 	[Fact]
 	public void J25_BonusShowsEveryThirtySecondsACarCollectsItOrItHides()
 	{
-		Game(m => { m.spawnInterval = 100; m.bonuses = new[] { m.bonuses[0] }; });
+		Game(m => { m.spawnInterval = 100; m.bonuses = new[] { m.bonuses[0] }; EncryptedPlayerPrefs.SetInt("U41", 100); });
 		var bonus = F("BonusZed");
 		Vector3 home = bonus.transform.position;
 		Host.Run(29.9f);
@@ -362,6 +363,12 @@ public class GameTests
 		Assert.True(time.activeSelf);
 		Host.Run(0.2f);
 		Assert.False(time.activeSelf);
+		time.SetActive(true);
+		Host.Run(9.9f);
+		Assert.True(time.activeSelf);
+		Assert.True(Host.RunUntil(() => bonus.activeSelf, 20));
+		Host.Run(10.1f);
+		Assert.False(bonus.activeSelf);
 	}
 
 	[Fact]

@@ -57,7 +57,8 @@ static class H
 	public static void Drag(GameObject car, Vector3 to) => Scenes.Drag(car.transform.position, to);
 	public static Vector3 At(string name) => F(name).transform.position;
 
-	public static int Stamp => int.Parse(System.DateTime.Now.ToString("yyMMddHHmm").Substring(1));
+	// The game's FUEL_TIME stamp of a time some minutes ago.
+	public static int Ago(int minutes) => int.Parse(System.DateTime.Now.AddMinutes(-minutes).ToString("yyMMddHHmm").Substring(1));
 }
 
 // Equal to three decimals.

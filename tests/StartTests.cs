@@ -250,23 +250,21 @@ public class UpgradeTests
 	}
 
 	[Fact]
-	public void J11_FuelRefillsByTheGapInTheStampUpToEight()
+	public void J11_FuelRefillsByTheMinutesSinceTheStampUpToEight()
 	{
 		Fresh("sSTART");
-		EncryptedPlayerPrefs.SetFloat("FUEL", 5);
-		int before = Stamp - 30;
-		EncryptedPlayerPrefs.SetInt("FUEL_TIME", before);
+		EncryptedPlayerPrefs.SetFloat("FUEL", 3);
+		EncryptedPlayerPrefs.SetInt("FUEL_TIME", Ago(60));
 		Host.Load("sUpgrades");
 		Host.Step();
-		float fuel = EncryptedPlayerPrefs.GetFloat("FUEL");
-		Assert.Equal(System.Math.Min(8, 5 + (I("FUEL_TIME") - before) / 15f), fuel);
-		Assert.True(fuel >= 7 && I("FUEL_TIME") >= Stamp - 1);
-		Assert.Equal("fuel" + (int)fuel, C<SpriteRenderer>("Fuel_Progress").sprite.name);
+		Assert.InRange(EncryptedPlayerPrefs.GetFloat("FUEL"), 7, 7.07f);
+		Assert.True(I("FUEL_TIME") >= Ago(1));
+		Assert.Equal("fuel7", C<SpriteRenderer>("Fuel_Progress").sprite.name);
 		EncryptedPlayerPrefs.SetFloat("FUEL", 7);
-		EncryptedPlayerPrefs.SetInt("FUEL_TIME", Stamp - 10);
+		EncryptedPlayerPrefs.SetInt("FUEL_TIME", Ago(10));
 		Host.Run(5);
 		Assert.Equal(7f, EncryptedPlayerPrefs.GetFloat("FUEL"));
-		EncryptedPlayerPrefs.SetInt("FUEL_TIME", Stamp - 90);
+		EncryptedPlayerPrefs.SetInt("FUEL_TIME", Ago(90));
 		Host.Run(5);
 		Assert.Equal((8f, "fuel8"), (EncryptedPlayerPrefs.GetFloat("FUEL"), C<SpriteRenderer>("Fuel_Progress").sprite.name));
 	}
@@ -334,7 +332,9 @@ public class BankTests
 		Assert.Equal((100, 0.2f), (I("ZEDS"), C<SpriteRenderer>("button_Facebook").color.a));
 		F("button_Video").SendMessage("showNoVideoDialog");
 		Assert.Equal(1, Count("NoVideo(Clone)"));
-		Host.Run(2.1f);
+		Host.Run(1);
+		Assert.InRange(C<SpriteRenderer>("NoVideo(Clone)").color.a, 0.45f, 0.55f);
+		Host.Run(1.1f);
 		Assert.Equal(0, Count("NoVideo(Clone)"));
 		Host.Load("sUpgrades");
 		F("Managers_UI").SendMessage("showDialogYouEarned1Zed");

@@ -16,6 +16,8 @@ public class bonus_Collision : MonoBehaviour {
 	public virtual void OnEnable () {
 		managers = (GameObject) GameObject.Find("Managers");
 		shadow.SetActive(true);
+		bonusIsCollected = false;
+		flagMakeInactive = false;
 		this.StartCoroutine(startDisappearing());
 	}
 	

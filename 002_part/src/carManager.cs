@@ -167,7 +167,7 @@ public class carManager : MonoBehaviour
 			
 			Ray ray1 = Camera.main.ScreenPointToRay(cursorPosition);
 
-			Physics.Raycast(ray1, out hitObject, Mathf.Infinity, layerMask);
+			bool hitGround = Physics.Raycast(ray1, out hitObject, Mathf.Infinity, layerMask);
 
 			flagCanMove = true;
 
@@ -183,7 +183,7 @@ public class carManager : MonoBehaviour
 						lastBall = (GameObject)myPathBalls[myPathBalls.Count-1];
 					}
 
-					if(myPathBalls.Count > 0)
+					if(hitGround && myPathBalls.Count > 0)
 					{
 						if(Vector2.Distance(new Vector2(clickedPoint.x, clickedPoint.z), new Vector2(lastBall.transform.position.x, lastBall.transform.position.z)) > lastBall.transform.localScale.x * 2)
 						{
@@ -221,7 +221,7 @@ public class carManager : MonoBehaviour
 						}
 					}
 
-					if(myPathBalls.Count == 0)
+					if(hitGround && myPathBalls.Count == 0)
 					{
 						if(Vector2.Distance(new Vector2(clickedPoint.x, clickedPoint.z), new Vector2(transform.position.x, transform.position.z)) > transform.localScale.x)
 						{

@@ -1,9 +1,10 @@
 /*
  * Refills fuel while the scene runs. Start has Managers_UI redraw fuel, then a loop runs every 5 s
- * and compares a yyMMddHHmm time number (less its first digit, to fit an int) with the saved
- * FUEL_TIME stamp. Once the gap reaches 15, it adds fuel up to 8 and redraws.
+ * and counts the minutes from the saved FUEL_TIME stamp, a yyMMddHHmm time number (less its first
+ * digit, to fit an int), to the current one. Once the gap reaches 15, it adds fuel up to 8 and redraws.
  */
 using System;
+using System.Globalization;
 using System.Security.Cryptography;
 using UnityEngine;
 using System.Collections;
@@ -41,7 +42,7 @@ public class fuelTimer : MonoBehaviour {
 			_timeCurrent = int.Parse (System.DateTime.Now.ToString ("yyMMddHHmm").Substring (1));
 
 
-			_timeDelta = (_timeCurrent - EncryptedPlayerPrefs.GetInt ("FUEL_TIME"));
+			_timeDelta = (float) (timeOf (_timeCurrent) - timeOf (EncryptedPlayerPrefs.GetInt ("FUEL_TIME"))).TotalMinutes;
 
 
 			print ("delta time: " + _timeDelta + "  fuel: " + EncryptedPlayerPrefs.GetFloat ("FUEL"));
@@ -54,7 +55,7 @@ public class fuelTimer : MonoBehaviour {
 
 			
 
-					// Each 15 of gap adds one unit, fractions included, so a gap of 30 adds 2.
+					// Each 15 minutes of gap add one unit, fractions included, so a gap of 30 adds 2.
 					// Because the stamp has moved to now, the whole gap is spent.
 					EncryptedPlayerPrefs.SetFloat ("FUEL", EncryptedPlayerPrefs.GetFloat ("FUEL") + (_timeDelta / _timeInterval));
 					if (EncryptedPlayerPrefs.GetFloat ("FUEL") > 8)
@@ -78,6 +79,17 @@ public class fuelTimer : MonoBehaviour {
 
 
 		}//end of while
+
+	}
+
+	// The time of a stamp, in the latest decade that does not put it after now; a stamp that is no
+	// time reads as the earliest one.
+	private static DateTime timeOf (int _stamp) {
+
+		DateTime _time;
+		if (!DateTime.TryParseExact ((DateTime.Now.Year / 10) + _stamp.ToString ("000000000"), "yyyyMMddHHmm", null, DateTimeStyles.None, out _time))
+			return DateTime.MinValue;
+		return _time > DateTime.Now ? _time.AddYears (-10) : _time;
 
 	}
 

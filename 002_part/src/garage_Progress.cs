@@ -36,7 +36,7 @@ public class garage_Progress : MonoBehaviour {
 
 	public virtual void Update () {
 
-		if (scaleY < 11) {
+		if (scaleY <= 11) {
 
 			gameObject.transform.localScale = new Vector3(transform.localScale.x,scaleY,transform.localScale.z);
 		}

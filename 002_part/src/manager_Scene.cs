@@ -242,7 +242,7 @@ public class manager_Scene : MonoBehaviour {
 	}
 	
 	public virtual IEnumerator  spawnBonus (){
-		var _chance = 0.1f * EncryptedPlayerPrefs.GetInt("U41");
+		var _chance = 0.01f * EncryptedPlayerPrefs.GetInt("U41");
 		while (!flagGameOver) {
 			yield return new WaitForSeconds(30);
 			if (Random.Range(0,1f) <= _chance) {

@@ -173,7 +173,7 @@ public class onClick_FreeZedButton : MonoBehaviour
 		float 	_alpha = 1; 
 		while(_alpha > 0){			
 			_alpha -= Time.deltaTime*0.5f;			
-			_dialog.color = new Color(_dialog.color.r, _dialog.color.g, _dialog.color.b, _dialog.color.a - _alpha);
+			_dialog.color = new Color(_dialog.color.r, _dialog.color.g, _dialog.color.b, _alpha);
 			yield return null; 	// pause for a frame
 		}		
 		

@@ -44,7 +44,7 @@ public class onClick_PerkSpeed : MonoBehaviour
                 }
             } else if (myTouch.phase == TouchPhase.Stationary) {
                 // Finger is still
-                if (flagBeganOnThisTexture) {
+                if (GetComponent<Collider2D>() != Physics2D.OverlapPoint(touchPos) && flagBeganOnThisTexture) {
                     flagBeganOnThisTexture = false;
                     ((SpriteRenderer)GetComponent(typeof(SpriteRenderer))).color = Color.white;
                     touch(false);
