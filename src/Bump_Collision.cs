@@ -1,4 +1,3 @@
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 
@@ -6,11 +5,9 @@ using UnityEngine;
 public class Bump_Collision : MonoBehaviour {
 
 	public virtual void OnTriggerEnter ( Collider other  ) {
-		MonoBehaviour.print( RuntimeServices.op_Addition( "Bump collided with: ", (object) other ) );
-		if (((Component) other).tag == "pathBall") {
-			((Component) other).SendMessage("callDrawInRed");
+		print( "Bump collided with: " + other );
+		if (other.tag == "pathBall") {
+			other.SendMessage("callDrawInRed");
 		}
 	}
-	
-	public virtual void Main () {}
 }

@@ -1,4 +1,3 @@
-using Boo.Lang.Runtime;
 using UnityEngine;
 using System.Collections;
 
@@ -14,7 +13,7 @@ public class bonus_Collision : MonoBehaviour {
 	private bool flagMakeInactive;
 
 	public virtual void OnEnable () {
-		managers = (GameObject) GameObject.Find("Managers");
+		managers = GameObject.Find("Managers");
 		shadow.SetActive(true);
 		bonusIsCollected = false;
 		flagMakeInactive = false;
@@ -25,23 +24,18 @@ public class bonus_Collision : MonoBehaviour {
 	}
 	
 	public virtual IEnumerator OnTriggerEnter ( Collider other  ) {
-		if (((Component) other).tag == "car") {
-			managers.SendMessage("giveBonus",((Object) ((Component) this).gameObject).name);
+		if (other.tag == "car") {
+			managers.SendMessage("giveBonus",gameObject.name);
 			managers.SendMessage("playCoinSound");
-			GameObject _coin = ((GameObject) UnityEngine.MonoBehaviour.Instantiate(zedCoin,((Component) this).transform.position,Quaternion.identity));
-			int x;
-			int a = x = 40;
-			Vector3 y;
-			Vector3 w = y = _coin.transform.eulerAngles;
-			float z;
-			w.x = z = a;
-			Vector3 _;
-			_coin.transform.eulerAngles = _ = w;
+			GameObject _coin = Instantiate(zedCoin,transform.position,Quaternion.identity);
+			Vector3 coinAngles = _coin.transform.eulerAngles;
+			coinAngles.x = 40;
+			_coin.transform.eulerAngles = coinAngles;
 			bonusIsCollected = true;
 			flagMakeInactive = false;
-			yield return (Coroutine) null;
+			yield return null;
 			shadow.SetActive(false);
-			((Component) this).gameObject.SetActive(false);
+			gameObject.SetActive(false);
 		}
 	}
 
@@ -51,7 +45,7 @@ public class bonus_Collision : MonoBehaviour {
 		while (!bonusIsCollected && !flagMakeInactive) yield return null;
 		if (!bonusIsCollected) {
 			shadow.SetActive(false);
-			((Component) this).gameObject.SetActive(false);
+			gameObject.SetActive(false);
 		}
 	}
 	
@@ -59,6 +53,4 @@ public class bonus_Collision : MonoBehaviour {
 		yield return new WaitForSeconds(10f);
 		flagMakeInactive = true;
 	}
-	
-	public virtual void Main () {}
 }

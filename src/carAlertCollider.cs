@@ -1,4 +1,3 @@
-using Boo.Lang;
 using UnityEngine;
 
 
@@ -10,6 +9,4 @@ public class carAlertCollider : MonoBehaviour {
 	
 	public virtual void Update () {
 	}
-	
-	public virtual void Main () {}
 }

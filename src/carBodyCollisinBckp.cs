@@ -1,5 +1,3 @@
-using UnityScript.Lang;
-using Boo.Lang.Runtime;
 using UnityEngine;
 using System.Collections;
 
@@ -16,33 +14,33 @@ public class carBodyCollisinBckp : MonoBehaviour {
 	private GameObject myParent;
 
 	public virtual IEnumerator Start () {
-		myParent = (GameObject) ((Component) ((Component) this).transform.parent).gameObject;
-		yield return (Coroutine) null;
-		parentName = ((Object) myParent).name;
+		myParent = transform.parent.gameObject;
+		yield return null;
+		parentName = myParent.name;
 	}
 	
 	public virtual void OnTriggerEnter ( Collider other  ) {
-		if (((Component) other).tag == "car") {
+		if (other.tag == "car") {
 			myParent.SendMessage("carCrash");
 		}
-		else if (((Object) other).name == RuntimeServices.op_Addition( "Garage" , parentName ) && !flagWasInGarageCenter) {
-			myParent.SendMessage("getInGarage",((Component) other).gameObject);
+		else if (other.name == "Garage" + parentName && !flagWasInGarageCenter) {
+			myParent.SendMessage("getInGarage",other.gameObject);
 			flagStaysInGarage = true;
 		}
-		else if (((Object) other).name == RuntimeServices.op_Addition( "GarageCenter" , parentName ) && !flagWasInGarageCenter) {
-			myParent.SendMessage("getOutOfGarage",((Component) other).gameObject);
+		else if (other.name == "GarageCenter" + parentName && !flagWasInGarageCenter) {
+			myParent.SendMessage("getOutOfGarage",other.gameObject);
 			flagWasInGarageCenter = true;
 		}
-		else if (((Object) other).name == RuntimeServices.op_Addition( "GarageExit" , parentName ) && flagWasInGarageCenter && flagStaysInGarage) {
-			myParent.SendMessage("readyAfterGarage",((Component) other).gameObject);
+		else if (other.name == "GarageExit" + parentName && flagWasInGarageCenter && flagStaysInGarage) {
+			myParent.SendMessage("readyAfterGarage",other.gameObject);
 		}
-		else if (((Component) other).tag == "garage" && ((Object) other).name != RuntimeServices.op_Addition( "GarageExit" , parentName )) {
+		else if (other.tag == "garage" && other.name != "GarageExit" + parentName) {
 			myParent.SendMessage("uTurn");
 		}
-		else if (((Component) other).tag == "uturn") {
+		else if (other.tag == "uturn") {
 			myParent.SendMessage("uTurn");
 		}
-		else if (((Component) other).tag == "exit") {
+		else if (other.tag == "exit") {
 			if (flagWasInGarageCenter) {
 				myParent.SendMessage("exitCar");
 			}
@@ -52,13 +50,11 @@ public class carBodyCollisinBckp : MonoBehaviour {
 	}
 	
 	public virtual void OnTriggerExit ( Collider other  ) {
-		if (((Object) other).name == RuntimeServices.op_Addition( "GarageExit" , parentName ) && flagWasInGarageCenter && flagStaysInGarage) {
+		if (other.name == "GarageExit" + parentName && flagWasInGarageCenter && flagStaysInGarage) {
 			myParent.SendMessage("uTurn");
 		}
-		else if (((Object) other).name == RuntimeServices.op_Addition( "Garage" , parentName )) {
+		else if (other.name == "Garage" + parentName) {
 			flagStaysInGarage = false;
 		}
 	}
-	
-	public virtual void Main () {}
 }

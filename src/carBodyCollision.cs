@@ -1,5 +1,3 @@
-using UnityScript.Lang;
-using Boo.Lang.Runtime;
 using UnityEngine;
 using System.Collections;
 
@@ -23,57 +21,57 @@ public class carBodyCollision : MonoBehaviour {
 	private int carNum;
 
 	public virtual IEnumerator Start () {
-		managers = (GameObject) GameObject.Find("Managers");
-		myParent = (GameObject) ((Component) ((Component) this).transform.parent).gameObject;
-		yield return (Coroutine) null;
-		parentName = ((Object) myParent).name;
-		carNum = UnityBuiltins.parseInt(parentName.Substring(3, 1));
+		managers = GameObject.Find("Managers");
+		myParent = transform.parent.gameObject;
+		yield return null;
+		parentName = myParent.name;
+		carNum = int.Parse(parentName.Substring(3, 1));
 		yield return new WaitForSeconds(0.1f);
 		doNotCollide = false;
 	}
 	
 	public virtual void OnTriggerEnter ( Collider other  ) {
 		if (doNotCollide) return ;
-		if (((Component) other).tag == "car") {
+		if (other.tag == "car") {
 			myParent.SendMessage("carCrash");
 		}
-		else if (((Object) other).name == RuntimeServices.op_Addition( "Garage" , parentName ) && !flagWasInGarageCenter) {
-			myParent.SendMessage("getInGarage",((Component) other).gameObject);
-			managers.SendMessage("drawProgress",((Object) myParent).name);
+		else if (other.name == "Garage" + parentName && !flagWasInGarageCenter) {
+			myParent.SendMessage("getInGarage",other.gameObject);
+			managers.SendMessage("drawProgress",myParent.name);
 			flagStaysInGarage = true;
-			GameObject garageBayBusy = ((GameObject) GameObject.Find(RuntimeServices.op_Addition( "PathBayCar" , ((object) carNum) )));
-			if ((bool) garageBayBusy) {
-				((Object) garageBayBusy).name = RuntimeServices.op_Addition( ((Object) garageBayBusy).name , "Busy" );
+			GameObject garageBayBusy = GameObject.Find("PathBayCar" + carNum);
+			if (garageBayBusy) {
+				garageBayBusy.name = garageBayBusy.name + "Busy";
 			}
 		}
-		else if (((Object) other).name == RuntimeServices.op_Addition( "GarageCenter" , parentName ) && !flagWasInGarageCenter) {
-			myParent.SendMessage("getOutOfGarage",((Component) other).gameObject);
+		else if (other.name == "GarageCenter" + parentName && !flagWasInGarageCenter) {
+			myParent.SendMessage("getOutOfGarage",other.gameObject);
 			flagWasInGarageCenter = true;
 			myParent.SendMessage("setFlagWasInGarage");
 		}
-		else if (((Object) other).name == RuntimeServices.op_Addition( "GarageExit" , parentName ) && flagWasInGarageCenter && flagStaysInGarage) {
-			myParent.SendMessage("readyAfterGarage",((Component) other).gameObject);
-			managers.SendMessage("undrawProgress",((Object) myParent).name);
-			GameObject garageBayProcess = ((GameObject) GameObject.Find(RuntimeServices.op_Addition( RuntimeServices.op_Addition( "PathBayCar" , ((object) carNum) ) , "Busy" )));
-			if ((bool) garageBayProcess) {
-				((Object) garageBayProcess).name = ((Object) garageBayProcess).name.Replace("Busy", string.Empty);
+		else if (other.name == "GarageExit" + parentName && flagWasInGarageCenter && flagStaysInGarage) {
+			myParent.SendMessage("readyAfterGarage",other.gameObject);
+			managers.SendMessage("undrawProgress",myParent.name);
+			GameObject garageBayProcess = GameObject.Find("PathBayCar" + carNum + "Busy");
+			if (garageBayProcess) {
+				garageBayProcess.name = garageBayProcess.name.Replace("Busy", string.Empty);
 			}
 			if (PlayerPrefs.GetInt("TUTORIAL_2", 1) == 1)
 			managers.SendMessage("showTutorial", 2);
 		}
-		else if (((Component) other).tag == "garage" && ((Object) other).name == RuntimeServices.op_Addition( "GarageExit" , parentName ) && flagWasInGarageCenter) {
+		else if (other.tag == "garage" && other.name == "GarageExit" + parentName && flagWasInGarageCenter) {
 			myParent.SendMessage("uTurn");
 		}
-		else if (((Component) other).tag == "garage" && ((Object) other).name != RuntimeServices.op_Addition( "GarageExit" , parentName )) {
+		else if (other.tag == "garage" && other.name != "GarageExit" + parentName) {
 			myParent.SendMessage("uTurn");
 		}
-		else if (((Component) other).tag == "uturn" && !flagStaysInGarage && !flagCarIsOnPath) {
+		else if (other.tag == "uturn" && !flagStaysInGarage && !flagCarIsOnPath) {
 			myParent.SendMessage("uTurn");
 		}
-		else if (((Component) other).tag == "uturn" && flagStaysInGarage && flagWasInGarageCenter && !flagCarIsOnPath) {
+		else if (other.tag == "uturn" && flagStaysInGarage && flagWasInGarageCenter && !flagCarIsOnPath) {
 			myParent.SendMessage("uTurn");
 		}
-		else if (((Component) other).tag == "exit") {
+		else if (other.tag == "exit") {
 			if (!flagExitActive || flagStaysInGarage) return ;
 			if (flagWasInGarageCenter) {
 				myParent.SendMessage("exitCar");
@@ -81,16 +79,16 @@ public class carBodyCollision : MonoBehaviour {
 			else
 			myParent.SendMessage("uTurn");
 		}
-		else if (((Component) other).tag == "uturn_2") {
+		else if (other.tag == "uturn_2") {
 			myParent.SendMessage("uTurn");
 		}
 	}
 	
 	public virtual void OnTriggerExit ( Collider other  ) {
-		if (((Object) other).name == RuntimeServices.op_Addition( "Garage" , parentName )) {
+		if (other.name == "Garage" + parentName) {
 			flagStaysInGarage = false;
 		}
-		if (((Component) other).tag == "exit" && !flagExitActive) {
+		if (other.tag == "exit" && !flagExitActive) {
 			flagExitActive = true;
 		}
 	}
@@ -102,6 +100,4 @@ public class carBodyCollision : MonoBehaviour {
 		else
 		flagCarIsOnPath = false;
 	}
-	
-	public virtual void Main () {}
 }

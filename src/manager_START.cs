@@ -1,6 +1,4 @@
 using UnityEngine;
-using UnityScript.Lang;
-using Boo.Lang;
 
 [System.Serializable]
 public class manager_START : MonoBehaviour {
@@ -58,7 +56,7 @@ public class manager_START : MonoBehaviour {
 			
 			
 			//fuel
-			int _currentTime = UnityBuiltins.parseInt(System.DateTime.Now.ToString("yyMMddHHmm").Substring(1));
+			int _currentTime = int.Parse(System.DateTime.Now.ToString("yyMMddHHmm").Substring(1));
 			EncryptedPlayerPrefs.SetInt("FUEL_TIME", _currentTime);
 			EncryptedPlayerPrefs.SetFloat("FUEL", 8);
 			
@@ -86,5 +84,4 @@ public class manager_START : MonoBehaviour {
 		if (_onOff == 1) GameObject.Find("MUSIC_BG").GetComponent<AudioSource>().Play();
 		else GameObject.Find("MUSIC_BG").GetComponent<AudioSource>().Stop();
 	}
-	public virtual void Main() {}
 }

@@ -1,7 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using UnityScript.Lang;
-using Boo.Lang;
 
 [System.Serializable]
 public class manager_Scene : MonoBehaviour {
@@ -220,14 +218,14 @@ public class manager_Scene : MonoBehaviour {
 	}
 	
 	public virtual void  drawProgress ( string _carName  ){
-		int _num = UnityBuiltins.parseInt(_carName.Substring(3, 1));
+		int _num = int.Parse(_carName.Substring(3, 1));
 		garageProgressTime = EncryptedPlayerPrefs.GetInt("U3"+_num);
 		garageProgresses[_num - 1].SetActive(true);
 		garageProgresses[_num - 1].SendMessage("setTimeInGarage", garageProgressTime);
 	}
 	
 	public virtual void  undrawProgress ( string _carName  ){
-		int _num = UnityBuiltins.parseInt(_carName.Substring(3, 1));
+		int _num = int.Parse(_carName.Substring(3, 1));
 		garageProgresses[_num - 1].SendMessage("undraw");
 	}
 	
@@ -323,5 +321,4 @@ public class manager_Scene : MonoBehaviour {
 		_perkExplosion.transform.position = _carPos;
 		_perkExplosion.SendMessage("fadeOutExplosion");
 	}
-	public virtual void Main() {}
 }

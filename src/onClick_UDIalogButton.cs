@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityScript.Lang;
 
 [System.Serializable]
 public class onClick_UDIalogButton : MonoBehaviour
@@ -20,7 +19,7 @@ public class onClick_UDIalogButton : MonoBehaviour
     public virtual void Start() {
         managersUI = GameObject.Find("Managers_UI");
 
-        dialogNum = UnityBuiltins.parseInt((string)upgradeNum.Substring(0, 1));
+        dialogNum = int.Parse((string)upgradeNum.Substring(0, 1));
 
         if (EncryptedPlayerPrefs.GetInt((string)("U" + upgradeNum)) == maxValue) {
             buttonIsNotActive = true;

@@ -1,7 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using UnityScript.Lang;
-using Boo.Lang;
 
 [System.Serializable]
 public class pathBall_Collision : MonoBehaviour {
@@ -23,7 +21,7 @@ public class pathBall_Collision : MonoBehaviour {
 		} else if (other.name == "PathBay" + carName + "Busy"){ // green path is destroyed and led indicator red
 			while (!car) yield return null;
 			car.SendMessage("drawPathBay", gameObject);
-			car.SendMessage("callBusy", UnityBuiltins.parseInt(carName.Substring(3, 1)));
+			car.SendMessage("callBusy", int.Parse(carName.Substring(3, 1)));
 		} else if (other.name == "PathBay" + carName ){ // green path
 			while (!car) yield return null;
 			car.SendMessage("drawPathBay", gameObject);
@@ -34,5 +32,4 @@ public class pathBall_Collision : MonoBehaviour {
 			car.SendMessage("drawPathInRed");
 		} 
 	}
-	public virtual void Main() {}
 }

@@ -1,7 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using UnityScript.Lang;
-using Boo.Lang;
 
 [System.Serializable]
 public class pathChild_Collision : MonoBehaviour {
@@ -24,5 +22,4 @@ public class pathChild_Collision : MonoBehaviour {
 			car.SendMessage("drawPathInRed");
 		} 
 	}
-	public virtual void Main() {}
 }

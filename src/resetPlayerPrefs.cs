@@ -1,6 +1,4 @@
 using UnityEngine;
-using UnityScript.Lang;
-using Boo.Lang;
 
 [System.Serializable]
 public class resetPlayerPrefs : MonoBehaviour {
@@ -8,5 +6,4 @@ public class resetPlayerPrefs : MonoBehaviour {
 	// Use this for initialization
 	public virtual void  Start (){
 	}
-	public virtual void Main() {}
 }

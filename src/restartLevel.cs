@@ -1,6 +1,4 @@
 using UnityEngine;
-using UnityScript.Lang;
-using Boo.Lang;
 
 [System.Serializable]
 public class restartLevel : MonoBehaviour {
@@ -11,5 +9,4 @@ public class restartLevel : MonoBehaviour {
 	public virtual void  OnMouseDown (){
 		Application.LoadLevel(Application.loadedLevel);
 	}
-	public virtual void Main() {}
 }

@@ -1,7 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using UnityScript.Lang;
-using Boo.Lang;
 
 [System.Serializable]
 public class setRotation : MonoBehaviour {
@@ -36,5 +34,4 @@ public class setRotation : MonoBehaviour {
 	public virtual void  setTarget ( GameObject _obj  ){
 		target = _obj;
 	}
-	public virtual void Main() {}
 }

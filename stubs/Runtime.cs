@@ -231,11 +231,3 @@ namespace UnityEngine.SceneManagement
 		public static void LoadScene(string sceneName) => Application.LoadLevel(sceneName);
 	}
 }
-
-namespace UnityScript.Lang
-{
-	public static class UnityBuiltins
-	{
-		public static int parseInt(string value) => int.Parse(value, System.Globalization.CultureInfo.InvariantCulture);
-	}
-}
