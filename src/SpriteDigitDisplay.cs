@@ -57,7 +57,7 @@ public class SpriteDigitDisplay : MonoBehaviour {
 	
 			drawDigit.transform.parent = transform;
 			
-			(drawDigit.GetComponent(typeof(Renderer)) as Renderer).sortingOrder = ((drawDigit.transform.parent as Transform).GetComponent(typeof(Renderer)) as Renderer).sortingOrder;
+			(drawDigit.GetComponent(typeof(Renderer)) as Renderer).sortingOrder = (drawDigit.transform.parent.GetComponent(typeof(Renderer)) as Renderer).sortingOrder;
 			
 			
 			if(alignCenter){
@@ -78,9 +78,9 @@ public class SpriteDigitDisplay : MonoBehaviour {
 			(drawDigit.GetComponent(typeof(SpriteRenderer)) as SpriteRenderer).sprite = digitSprites[digitIndex];
 			
 			
-			(drawDigit.GetComponent(typeof(SpriteRenderer)) as SpriteRenderer).color = ((drawDigit.transform.parent as Transform).GetComponent(typeof(SpriteRenderer)) as SpriteRenderer).color;
+			(drawDigit.GetComponent(typeof(SpriteRenderer)) as SpriteRenderer).color = (drawDigit.transform.parent.GetComponent(typeof(SpriteRenderer)) as SpriteRenderer).color;
 
-			drawDigit.layer = (drawDigit.transform.parent as Transform).gameObject.layer;
+			drawDigit.layer = drawDigit.transform.parent.gameObject.layer;
 
 
 

@@ -197,7 +197,7 @@ public class carManager : MonoBehaviour
 							Vector3 direction = heading / distance; // This is now the normalized direction.
 
 							cloneBall.transform.position = lastBall.transform.position;
-							cloneBall.transform.position += direction * (float)0.5;
+							cloneBall.transform.position += direction * 0.5f;
 
 							myPathBalls.Add(cloneBall);
 
@@ -212,7 +212,7 @@ public class carManager : MonoBehaviour
 								GameObject cloneNextPathBall = Instantiate(pathBall);
 
 								cloneNextPathBall.transform.position = lastBall.transform.position;
-								cloneNextPathBall.transform.position += direction * (float)0.5;
+								cloneNextPathBall.transform.position += direction * 0.5f;
 
 								myPathBalls.Add(cloneNextPathBall);
 
@@ -475,7 +475,7 @@ public class carManager : MonoBehaviour
 			_clonePathBall.GetComponent<Renderer>().material.color = Color.green;
 
 			_clonePathBall.transform.position = _lastBall.transform.position;
-			_clonePathBall.transform.position += direction * (float)0.5;
+			_clonePathBall.transform.position += direction * 0.5f;
 			
 			myPathBalls.Add(_clonePathBall);
 			
@@ -488,7 +488,7 @@ public class carManager : MonoBehaviour
 				_cloneNextPathBall.GetComponent<Renderer>().material.color = Color.green;
 
 				_cloneNextPathBall.transform.position = _lastBall.transform.position;
-				_cloneNextPathBall.transform.position += direction * (float)0.5;
+				_cloneNextPathBall.transform.position += direction * 0.5f;
 
 				myPathBalls.Add(_cloneNextPathBall);
 				
@@ -509,7 +509,7 @@ public class carManager : MonoBehaviour
 			_cloneNextPathBall.GetComponent<Renderer>().material.color = Color.green;
 
 			_cloneNextPathBall.transform.position = _lastBall.transform.position;
-			_cloneNextPathBall.transform.position += direction * (float)0.5;
+			_cloneNextPathBall.transform.position += direction * 0.5f;
 
 			myPathBalls.Add(_cloneNextPathBall);
 			

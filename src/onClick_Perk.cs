@@ -22,7 +22,7 @@ public class onClick_Perk : MonoBehaviour
     public virtual void Start() {
         managers = GameObject.Find("Managers");
         if (flagPerkIsCooldown)
-            ((SpriteRenderer)GetComponent(typeof(SpriteRenderer))).sprite = ((Sprite)perkBGCooldown);
+            ((SpriteRenderer)GetComponent(typeof(SpriteRenderer))).sprite = perkBGCooldown;
     }
 
     public virtual IEnumerator touch() {
@@ -42,7 +42,7 @@ public class onClick_Perk : MonoBehaviour
             if (!flagPerkExplodeActive) {
                 foreach (GameObject go in _cars) go.SendMessage("setFlagPerkExplodeActive", true);
                 yield return null;
-                ((SpriteRenderer)GetComponent(typeof(SpriteRenderer))).color = (Color)Color.red;
+                ((SpriteRenderer)GetComponent(typeof(SpriteRenderer))).color = Color.red;
                 flagPerkExplodeActive = true;
                 Instantiate(tutExplode);
             }
@@ -52,7 +52,7 @@ public class onClick_Perk : MonoBehaviour
 
     public virtual void deactivatePerkExplode() {
         flagPerkExplodeActive = false;
-        ((SpriteRenderer)GetComponent(typeof(SpriteRenderer))).color = (Color)Color.white;
+        ((SpriteRenderer)GetComponent(typeof(SpriteRenderer))).color = Color.white;
 
         GameObject[] _cars = null;
         _cars = GameObject.FindGameObjectsWithTag("explodable");
@@ -63,11 +63,11 @@ public class onClick_Perk : MonoBehaviour
     public virtual void setPerkIsCooldown(bool yesNo) {
         if (yesNo) {
             flagPerkIsCooldown= true;
-            ((SpriteRenderer)GetComponent(typeof(SpriteRenderer))).sprite = ((Sprite)perkBGCooldown);
+            ((SpriteRenderer)GetComponent(typeof(SpriteRenderer))).sprite = perkBGCooldown;
             timerMinutes.SendMessage("startTimer");
         } else {
             flagPerkIsCooldown = false;
-            ((SpriteRenderer)GetComponent(typeof(SpriteRenderer))).sprite = ((Sprite)perkSprite);
+            ((SpriteRenderer)GetComponent(typeof(SpriteRenderer))).sprite = perkSprite;
         }
     }
 

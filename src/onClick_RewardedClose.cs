@@ -14,9 +14,9 @@ public class onClick_RewardedClose : MonoBehaviour
     }
 
     public virtual void position() {
-        Camera cam = ((Camera)((Component)this.transform.parent).GetComponent(typeof(Camera)));
+        Camera cam = ((Camera)this.transform.parent.GetComponent(typeof(Camera)));
         float deltaX = -3;
-        float deltaY = (float)2;
+        float deltaY = 2;
         Vector3 topLeft = cam.ScreenToWorldPoint(new Vector3(Screen.width, 0, cam.nearClipPlane));
         this.transform.position = new Vector3(topLeft.x + deltaX, topLeft.y + deltaY, topLeft.z + 0.1f);
     }

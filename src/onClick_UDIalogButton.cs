@@ -19,9 +19,9 @@ public class onClick_UDIalogButton : MonoBehaviour
     public virtual void Start() {
         managersUI = GameObject.Find("Managers_UI");
 
-        dialogNum = int.Parse((string)upgradeNum.Substring(0, 1));
+        dialogNum = int.Parse(upgradeNum.Substring(0, 1));
 
-        if (EncryptedPlayerPrefs.GetInt((string)("U" + upgradeNum)) == maxValue) {
+        if (EncryptedPlayerPrefs.GetInt("U" + upgradeNum) == maxValue) {
             buttonIsNotActive = true;
             maxSprite.SetActive(true);
         }
@@ -31,7 +31,7 @@ public class onClick_UDIalogButton : MonoBehaviour
         if (buttonIsNotActive) return;
 
         // Cost
-        cost = EncryptedPlayerPrefs.GetInt((string)("UZ" + upgradeNum));
+        cost = EncryptedPlayerPrefs.GetInt("UZ" + upgradeNum);
 
         if (cost > EncryptedPlayerPrefs.GetInt("ZEDS")) {
             buttonIsNotActive = true;
@@ -41,10 +41,10 @@ public class onClick_UDIalogButton : MonoBehaviour
             Application.LoadLevel("sBank");
 
         } else {
-            EncryptedPlayerPrefs.SetInt((string)("U" + upgradeNum), EncryptedPlayerPrefs.GetInt((string)("U" + upgradeNum)) + valueToAdd);
-            EncryptedPlayerPrefs.SetInt((string)("UZ" + upgradeNum), EncryptedPlayerPrefs.GetInt((string)("UZ" + upgradeNum)) + 10); // Cost. 
+            EncryptedPlayerPrefs.SetInt("U" + upgradeNum, EncryptedPlayerPrefs.GetInt("U" + upgradeNum) + valueToAdd);
+            EncryptedPlayerPrefs.SetInt("UZ" + upgradeNum, EncryptedPlayerPrefs.GetInt("UZ" + upgradeNum) + 10); // Cost. 
 
-            EncryptedPlayerPrefs.SetInt((string)"ZEDS", EncryptedPlayerPrefs.GetInt((string)"ZEDS") - cost); // Restar Zee's.
+            EncryptedPlayerPrefs.SetInt("ZEDS", EncryptedPlayerPrefs.GetInt("ZEDS") - cost); // Restar Zee's.
 
             managersUI.SendMessage("redrawUPGR" + dialogNum);
             managersUI.SendMessage("drawScore");
@@ -56,7 +56,7 @@ public class onClick_UDIalogButton : MonoBehaviour
                 GameObject.Find("Fuel_Progress").SendMessage("setProgressSprite");
             }
 
-            if (EncryptedPlayerPrefs.GetInt((string)("U" + upgradeNum)) == maxValue) {
+            if (EncryptedPlayerPrefs.GetInt("U" + upgradeNum) == maxValue) {
                 buttonIsNotActive = true;
                 maxSprite.SetActive(true);
             }

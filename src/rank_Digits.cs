@@ -18,7 +18,7 @@ public class rank_Digits : MonoBehaviour
         else if (thisIsNextRank) {
             int i = 0;
 
-            while (EncryptedPlayerPrefs.GetInt((string)("ACHIEVEMENT" + i)) == 1) {
+            while (EncryptedPlayerPrefs.GetInt("ACHIEVEMENT" + i) == 1) {
                 i++;
 
                 if (i == 16) {

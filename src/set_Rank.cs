@@ -11,7 +11,7 @@ public class set_Rank : MonoBehaviour
     public virtual void Start() {
         int i = 0;
 
-        while (EncryptedPlayerPrefs.GetInt((string)("ACHIEVEMENT" + i)) == 1) {
+        while (EncryptedPlayerPrefs.GetInt("ACHIEVEMENT" + i) == 1) {
             i++;
 
             if (i == 16) {
@@ -27,7 +27,7 @@ public class set_Rank : MonoBehaviour
     }
 
     public virtual void setRankSprite(int _rank) {
-        ((SpriteRenderer)GetComponent(typeof(SpriteRenderer))).sprite = ((Sprite)ranks[_rank]);
+        ((SpriteRenderer)GetComponent(typeof(SpriteRenderer))).sprite = ranks[_rank];
     }
 
 }
