@@ -29,30 +29,26 @@ public class exit_Position : MonoBehaviour {
 			ray = Camera.main.ScreenPointToRay(new Vector3(Screen.width, Screen.height / 2, Camera.main.nearClipPlane));
 			// If the ray hits nothing, hit keeps its default value, whose point is the origin.
 			Physics.Raycast(ray ,  out hit,Mathf.Infinity, collisionLayer);
-			var tmp = hit.point.x + 0.5f  ;
 			Vector3 vector = transform.position;
-			vector.x = tmp;
+			vector.x = hit.point.x + 0.5f;
 			transform.position = vector;
 		} else  if (exitLeft) {
 			ray = Camera.main.ScreenPointToRay(new Vector3(0, Screen.height / 2,Camera.main.nearClipPlane));
 			Physics.Raycast(ray ,  out hit,Mathf.Infinity, collisionLayer);
-			var tmp2 = hit.point.x - 0.5f  ;
 			Vector3 vector2 = transform.position;
-			vector2.x = tmp2;
+			vector2.x = hit.point.x - 0.5f;
 			transform.position = vector2;
 		} else  if (exitTop) {
 			ray = Camera.main.ScreenPointToRay(new Vector3(Screen.width / 2, Screen.height,Camera.main.nearClipPlane));
 			Physics.Raycast(ray ,  out hit,Mathf.Infinity, collisionLayer);
-			var tmp3 = hit.point.z + 1.5f  ;
 			Vector3 vector3 = transform.position;
-			vector3.z = tmp3;
+			vector3.z = hit.point.z + 1.5f;
 			transform.position = vector3;
 		} else  if (exitBottom) {
 			ray = Camera.main.ScreenPointToRay(new Vector3(Screen.width / 2, 0,Camera.main.nearClipPlane));
 			Physics.Raycast(ray ,  out hit,Mathf.Infinity, collisionLayer);
-			var tmp4 = hit.point.z - 1.5f  ;
 			Vector3 vector4 = transform.position;
-			vector4.z = tmp4;
+			vector4.z = hit.point.z - 1.5f;
 			transform.position = vector4;
 		}
 

@@ -15,26 +15,22 @@ public class instPoint_Position1 : MonoBehaviour
 			Ray rayPoint1 = Camera.main.ScreenPointToRay(new Vector3(0,0,Camera.main.nearClipPlane));	
 			Physics.Raycast(rayPoint1, out hit, Mathf.Infinity, layerMask);	
 			float tempDist1 = transform.position.z - hit.point.z + 1.5f;
-			float new_point1_x = transform.position.x - tempDist1;		
 			Vector3 tempPos1x = transform.position;
-			tempPos1x.x = new_point1_x;
+			tempPos1x.x = transform.position.x - tempDist1;
 			transform.position = tempPos1x;	
-			float new_point1_z = transform.position.z - tempDist1;
 			Vector3 tempPos1z = transform.position;
-			tempPos1z.z = new_point1_z;
+			tempPos1z.z = transform.position.z - tempDist1;
 			transform.position = tempPos1z;			
 		}
 		else if(point2){
 			Ray rayPoint2 = Camera.main.ScreenPointToRay(new Vector3(0,0,Camera.main.nearClipPlane));
 			Physics.Raycast(rayPoint2, out hit, Mathf.Infinity, layerMask);
 			float tempDist2 = transform.position.z - hit.point.z + 1.5f;
-			float new_point2_x = transform.position.x - tempDist2;		
 			Vector3 tempPos2x = transform.position;
-			tempPos2x.x = new_point2_x;
+			tempPos2x.x = transform.position.x - tempDist2;
 			transform.position = tempPos2x;	
-			float new_point2_z = transform.position.z - tempDist2;
 			Vector3 tempPos2z = transform.position;
-			tempPos2z.z = new_point2_z;
+			tempPos2z.z = transform.position.z - tempDist2;
 			transform.position = tempPos2z;
 		}
 		
@@ -42,13 +38,11 @@ public class instPoint_Position1 : MonoBehaviour
 			Ray rayPoint3 = Camera.main.ScreenPointToRay(new Vector3(Screen.width,0, Camera.main.nearClipPlane));
 			Physics.Raycast(rayPoint3, out hit, Mathf.Infinity, layerMask);
 			float tempDist3 = hit.point.x - transform.position.x + 0.5f;
-			float new_point3_x = transform.position.x + tempDist3;		
 			Vector3 tempPos3x = transform.position;
-			tempPos3x.x = new_point3_x;
+			tempPos3x.x = transform.position.x + tempDist3;
 			transform.position = tempPos3x;	
-			float new_point3_z = transform.position.z - tempDist3;
 			Vector3 tempPos3z = transform.position;
-			tempPos3z.z = new_point3_z;
+			tempPos3z.z = transform.position.z - tempDist3;
 			transform.position = tempPos3z;			
 		}	
 	}

@@ -39,10 +39,9 @@ public class manager_FuelToDrop : MonoBehaviour {
 		
 		while(_delta > 0){
 			
-			float _tempAplha = drops[_i].GetComponent<SpriteRenderer>().color.a - Time.deltaTime * 0.5f;
-			Color _dCollor = drops[_i].GetComponent<SpriteRenderer>().color;
-			_dCollor.a = _tempAplha;			
-			drops[_i].GetComponent<SpriteRenderer>().color = _dCollor;			
+			Color _dColor = drops[_i].GetComponent<SpriteRenderer>().color;
+			_dColor.a = drops[_i].GetComponent<SpriteRenderer>().color.a - Time.deltaTime * 0.5f;
+			drops[_i].GetComponent<SpriteRenderer>().color = _dColor;			
 			
 			yield return null;
 			_delta -= Time.deltaTime * 0.5f;

@@ -90,10 +90,7 @@ public class manager_Scene : MonoBehaviour {
 			if (flagStopSpawning) {
 				print ("stop spawning");
 				yield return new WaitForSeconds(stopSpawningInterval);
-				int num = 0;
-				GameObject[] aray = redLights;
-				for (int i = aray.Length; num < i; num++) {
-  					GameObject element = aray[num];
+				foreach (GameObject element in redLights) {
 					element.SetActive(false);
 				}
 
@@ -160,10 +157,7 @@ public class manager_Scene : MonoBehaviour {
 		
 		GameObject[] _cars = null;
 		_cars = GameObject.FindGameObjectsWithTag("explodable");
-		int num = 0;
-		GameObject[] aray = _cars;
-		for (int i = aray.Length; num < i; num++) {
-  			GameObject element = aray[num];
+		foreach (GameObject element in _cars) {
 			element.SendMessage("stopCarGameOver");
 		}
 		
@@ -188,10 +182,7 @@ public class manager_Scene : MonoBehaviour {
 	public virtual void  stopSpawning (){
 		flagStopSpawning = true;
 		
-		int num = 0;
-		GameObject[] aray = redLights;
-		for (int i = aray.Length; num < i; num++) {
-  			GameObject element = aray[num];
+		foreach (GameObject element in redLights) {
 			element.SetActive(true);
 		}
 	}

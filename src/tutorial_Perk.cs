@@ -15,9 +15,8 @@ public class tutorial_Perk : MonoBehaviour {
 			tempVec.y = transform.position.y + Time.deltaTime;
 			transform.position = tempVec;
 			
-			float tempAlpha = _alpha.color.a - Time.deltaTime * 0.1f;
 			Color tempColor = _alpha.color;
-			tempColor.a = tempAlpha;
+			tempColor.a = _alpha.color.a - Time.deltaTime * 0.1f;
 			_alpha.color = tempColor;
 			
 			yield return null;	
