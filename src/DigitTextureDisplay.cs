@@ -36,12 +36,12 @@ public class DigitTextureDisplay : MonoBehaviour {
 
 		// ----------------------------------------------
 
-		foreach (Transform _child2 in transform) { 
+		foreach (Transform _child in transform) { 
 
 
 			// Destroy takes effect at the end of the frame, so the old digits still exist while
 			// the new ones are added.
-			Destroy(_child2.gameObject);
+			Destroy(_child.gameObject);
 
 
 		}

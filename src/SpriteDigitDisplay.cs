@@ -32,10 +32,10 @@ public class SpriteDigitDisplay : MonoBehaviour {
 		
 		// ----------------------------------------------
 		
-		foreach (Transform _child2 in transform) { 
+		foreach (Transform _child in transform) { 
 			
 			
-			Destroy(_child2.gameObject);
+			Destroy(_child.gameObject);
 			
 
 		}
@@ -94,10 +94,10 @@ public class SpriteDigitDisplay : MonoBehaviour {
 
 		// ----------------------------------------------
 
-		foreach (Transform _child2 in transform) { 
+		foreach (Transform _child in transform) { 
 			
 			
-			Destroy(_child2.gameObject);
+			Destroy(_child.gameObject);
 
 			
 		}

@@ -37,8 +37,7 @@ public class buttons_Pos : MonoBehaviour {
 		
 		
 		Vector3 screenTopRight    = cam.ScreenToWorldPoint(new Vector3(Screen.width, Screen.height, cam.nearClipPlane));
-		// Despite its name, this holds the top-left corner.
-		Vector3 screenLeftRight    = cam.ScreenToWorldPoint(new Vector3(0, Screen.height, cam.nearClipPlane));
+		Vector3 screenTopLeft    = cam.ScreenToWorldPoint(new Vector3(0, Screen.height, cam.nearClipPlane));
 		Vector3 screenCenterUp    = cam.ScreenToWorldPoint(new Vector3((Screen.width/2), Screen.height, cam.nearClipPlane));
 		
 		// Every position sits 0.1 past the near-plane point on z. Perk and speed buttons step down
@@ -52,11 +51,11 @@ public class buttons_Pos : MonoBehaviour {
 		else if(thisIsScore)
 			transform.position = new Vector3(screenCenterUp.x+5, screenCenterUp.y, screenCenterUp.z+0.1f);
 		else if(thisIsSpeed)
-			transform.position = new Vector3(screenLeftRight.x+0.01f, screenLeftRight.y-2.69f, screenLeftRight.z+0.1f);
+			transform.position = new Vector3(screenTopLeft.x+0.01f, screenTopLeft.y-2.69f, screenTopLeft.z+0.1f);
 		else if(thisIsSpeed5x)
-			transform.position = new Vector3(screenLeftRight.x+0.01f, screenLeftRight.y-5.67f, screenLeftRight.z+0.1f);
+			transform.position = new Vector3(screenTopLeft.x+0.01f, screenTopLeft.y-5.67f, screenTopLeft.z+0.1f);
 		else if(thisIsShare)
-			transform.position = new Vector3(screenLeftRight.x, screenLeftRight.y-0.7f, screenLeftRight.z+0.1f);
+			transform.position = new Vector3(screenTopLeft.x, screenTopLeft.y-0.7f, screenTopLeft.z+0.1f);
 
 
 

@@ -192,18 +192,18 @@ public class manager_Scene : MonoBehaviour {
 		score += _addToScore;
 		if (score < 0) score = 0;
 		scoreSprite.SendMessage("drawSpriteDigits", score.ToString());
-		int _score = 0;
-		while (score >= achievements[_score]) {
-			_score++;
-			if (_score == 16){
+		int _rank = 0;
+		while (score >= achievements[_rank]) {
+			_rank++;
+			if (_rank == 16){
 				break;
 			}
 		}
-		_score--;
-		if (_score < 0) _score = 0;
-		if (EncryptedPlayerPrefs.GetInt("ACHIEVEMENT" + _score) !=1) {
-			EncryptedPlayerPrefs.SetInt("ACHIEVEMENT" + _score, 1);
-			rankSprite.SendMessage("setRankSprite", _score);
+		_rank--;
+		if (_rank < 0) _rank = 0;
+		if (EncryptedPlayerPrefs.GetInt("ACHIEVEMENT" + _rank) !=1) {
+			EncryptedPlayerPrefs.SetInt("ACHIEVEMENT" + _rank, 1);
+			rankSprite.SendMessage("setRankSprite", _rank);
 			GameObject clone = Instantiate(newAchievement);
 		}
 	}
@@ -289,20 +289,20 @@ public class manager_Scene : MonoBehaviour {
 		var _pos = busy[_num].transform.position;
 		float _delta = 0;
 		busy[_num].SetActive(true);
-		SpriteRenderer _alpha = busy[_num].GetComponent(typeof(SpriteRenderer)) as SpriteRenderer;
+		SpriteRenderer _renderer = busy[_num].GetComponent(typeof(SpriteRenderer)) as SpriteRenderer;
 		while (_delta < 1.6f) {
 		 	_delta += Time.deltaTime;
 			Vector3 _busyPos = busy[_num].transform.position;
 			_busyPos.y += Time.deltaTime;
 			busy[_num].transform.position = _busyPos;
-			Color _color = _alpha.color;
+			Color _color = _renderer.color;
 			_color.a -= Time.deltaTime * 0.75f;
-			_alpha.color = _color;
+			_renderer.color = _color;
 			yield return null;
 		}
-		Color _finalColor = _alpha.color;
+		Color _finalColor = _renderer.color;
 		_finalColor.a = 1;
-		_alpha.color = _finalColor;
+		_renderer.color = _finalColor;
 		busy[_num].SetActive(false);
 		busy[_num].transform.position = _pos;
 	}

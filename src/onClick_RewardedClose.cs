@@ -17,8 +17,8 @@ public class onClick_RewardedClose : MonoBehaviour
         Camera cam = ((Camera)this.transform.parent.GetComponent(typeof(Camera)));
         float deltaX = -3;
         float deltaY = 2;
-        Vector3 topLeft = cam.ScreenToWorldPoint(new Vector3(Screen.width, 0, cam.nearClipPlane));
-        this.transform.position = new Vector3(topLeft.x + deltaX, topLeft.y + deltaY, topLeft.z + 0.1f);
+        Vector3 bottomRight = cam.ScreenToWorldPoint(new Vector3(Screen.width, 0, cam.nearClipPlane));
+        this.transform.position = new Vector3(bottomRight.x + deltaX, bottomRight.y + deltaY, bottomRight.z + 0.1f);
     }
 
 }

@@ -32,9 +32,9 @@ public class sSTART_Pos : MonoBehaviour
         Vector3 br;
 
         Vector3 cnt;
-        Vector3 cnt2;
+        Vector3 title;
         Vector3 bottom;
-        Vector3 center;
+        Vector3 bl;
 
         tr = cam.ScreenToWorldPoint(new Vector3(Screen.width, Screen.height, cam.nearClipPlane));
 
@@ -45,9 +45,9 @@ public class sSTART_Pos : MonoBehaviour
         br = cam.ScreenToWorldPoint(new Vector3(Screen.width, 0, cam.nearClipPlane));
 
         cnt = cam.ScreenToWorldPoint(new Vector3(Screen.width / 2, Screen.height / 2, cam.nearClipPlane)); // (width / 2, height / 2)
-        cnt2 = cam.ScreenToWorldPoint(new Vector3(Screen.width * 0.8f, Screen.height / 2, cam.nearClipPlane)); // title
+        title = cam.ScreenToWorldPoint(new Vector3(Screen.width * 0.8f, Screen.height / 2, cam.nearClipPlane));
         bottom = cam.ScreenToWorldPoint(new Vector3(Screen.width / 2, 0, cam.nearClipPlane));
-        center = cam.ScreenToWorldPoint(new Vector3(0, 0, cam.nearClipPlane));
+        bl = cam.ScreenToWorldPoint(new Vector3(0, 0, cam.nearClipPlane));
 
         if (TopLeft) this.transform.position = new Vector3(tl.x + deltaX, tl.y + deltaY, tl.z + 0.1f);
         else if (Bottom_Right) this.transform.position = new Vector3(br.x + deltaX, br.y + deltaY, br.z + 0.1f);
@@ -56,8 +56,8 @@ public class sSTART_Pos : MonoBehaviour
         else if (Top_Right) this.transform.position = new Vector3(tr.x + deltaX, tr.y + deltaY, tr.z + 0.1f);
         else if (Center) this.transform.position = new Vector3(cnt.x + deltaX, cnt.y + deltaY, cnt.z + 0.1f);
         else if (Bottom) this.transform.position = new Vector3(bottom.x + deltaX, bottom.y + deltaY, bottom.z + 0.1f);
-        else if (Bottom_Left) this.transform.position = new Vector3(center.x + deltaX, center.y + deltaY, center.z + 0.1f);
-        else if (thisIsTitle) this.transform.position = new Vector3(cnt2.x + deltaX, cnt2.y + deltaY, cnt2.z + 0.1f);
+        else if (Bottom_Left) this.transform.position = new Vector3(bl.x + deltaX, bl.y + deltaY, bl.z + 0.1f);
+        else if (thisIsTitle) this.transform.position = new Vector3(title.x + deltaX, title.y + deltaY, title.z + 0.1f);
     }
 
     // Update is called once per frame

@@ -6,7 +6,7 @@ public class tutorial_Perk : MonoBehaviour {
 	
 	IEnumerator Start () {		
 		float _delta = 0;	
-		SpriteRenderer _alpha = (SpriteRenderer)GetComponent(typeof(SpriteRenderer));
+		SpriteRenderer _renderer = (SpriteRenderer)GetComponent(typeof(SpriteRenderer));
 		
 		while(_delta < 1.6f){
 			_delta += Time.deltaTime * 0.1f;
@@ -15,9 +15,9 @@ public class tutorial_Perk : MonoBehaviour {
 			tempVec.y = transform.position.y + Time.deltaTime;
 			transform.position = tempVec;
 			
-			Color tempColor = _alpha.color;
-			tempColor.a = _alpha.color.a - Time.deltaTime * 0.1f;
-			_alpha.color = tempColor;
+			Color tempColor = _renderer.color;
+			tempColor.a = _renderer.color.a - Time.deltaTime * 0.1f;
+			_renderer.color = tempColor;
 			
 			yield return null;	
 		}
