@@ -9,7 +9,7 @@ using static H;
 public class GameTests
 {
 	[Fact]
-	public void J15_CarsSpawnAtFreePointsFacingTheirTargetNeverTwiceTheSame()
+	public void CarsSpawnAtFreePointsFacingTheirTargetNeverTwiceTheSame()
 	{
 		var scene = Game(m => { m.spawnInterval = 7.3f; foreach (var t in m.targetPoints) t.transform.position = new Vector3(0, 0.2f, 0); });
 		var names = new List<string>();
@@ -46,7 +46,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void J16_DrawnPathIsFollowedBallByBall()
+	public void DrawnPathIsFollowedBallByBall()
 	{
 		Game(m => m.spawnInterval = 100);
 		var car = OnScreen();
@@ -66,7 +66,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void J17_PathOverItsBayTurnsGreenAndLeadsToTheGarage()
+	public void PathOverItsBayTurnsGreenAndLeadsToTheGarage()
 	{
 		Game(m => m.spawnInterval = 100);
 		var car = OnScreen();
@@ -116,7 +116,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void J18_GarageVisitThenExitGivesAPointAndACoin()
+	public void GarageVisitThenExitGivesAPointAndACoin()
 	{
 		var scene = Game(m => m.spawnInterval = 100);
 		PlayerPrefs.SetInt("TUTORIAL_2", 1);
@@ -190,7 +190,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void J19_CrashEndsTheGameOnce()
+	public void CrashEndsTheGameOnce()
 	{
 		var scene = Game(m => { m.spawnInterval = 3; EncryptedPlayerPrefs.SetInt("U61", 1); });
 		scene.SendMessage("setScore", 4);
@@ -225,7 +225,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void J20_GameOverScreenShowsScoresAndRank()
+	public void GameOverScreenShowsScoresAndRank()
 	{
 		var scene = Game();
 		PlayerPrefs.SetInt("SCORE", 7);
@@ -240,7 +240,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void J21_ScoreNeverBelowZeroAndANewRankPaysItsBonus()
+	public void ScoreNeverBelowZeroAndANewRankPaysItsBonus()
 	{
 		var scene = Game();
 		scene.SendMessage("setScore", 3);
@@ -262,7 +262,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void J22_StopPerkPausesSpawningThenCoolsDown()
+	public void StopPerkPausesSpawningThenCoolsDown()
 	{
 		var scene = Game(m => EncryptedPlayerPrefs.SetInt("U12", 4));
 		var perk = C<SpriteRenderer>("button_PerkStop");
@@ -289,7 +289,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void J23_ExplodePerkArmsCarsAndBlowsUpTheTouchedOne()
+	public void ExplodePerkArmsCarsAndBlowsUpTheTouchedOne()
 	{
 		var scene = Game(m => m.spawnInterval = 100);
 		var car = OnScreen();
@@ -315,7 +315,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void J24_SpeedPerkHeldSpeedsTheGameAndIsRemovedWhenNotOwned()
+	public void SpeedPerkHeldSpeedsTheGameAndIsRemovedWhenNotOwned()
 	{
 		Game();
 		Assert.False(F("button_PerkSpeed5x"));
@@ -341,7 +341,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void J25_BonusShowsEveryThirtySecondsACarCollectsItOrItHides()
+	public void BonusShowsEveryThirtySecondsACarCollectsItOrItHides()
 	{
 		Game(m => { m.spawnInterval = 100; m.bonuses = new[] { m.bonuses[0] }; EncryptedPlayerPrefs.SetInt("U41", 100); });
 		var bonus = F("BonusZed");
@@ -383,7 +383,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void J26_PauseFreezesAndMovesButtonsAwayUntilContinue()
+	public void PauseFreezesAndMovesButtonsAwayUntilContinue()
 	{
 		Game();
 		float y = At("button_Pause").y, speed = At("button_PerkSpeed").y;
@@ -396,7 +396,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void J27_TutorialsPauseMoveTheHandAndCloseOnOK()
+	public void TutorialsPauseMoveTheHandAndCloseOnOK()
 	{
 		Fresh("s1");
 		Host.Step(4);
@@ -419,7 +419,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void J28_RecordingStartsWithTheSceneStoppingARunningOne()
+	public void RecordingStartsWithTheSceneStoppingARunningOne()
 	{
 		Game();
 		Assert.Equal((true, 2), (Host.Recording, Host.RecordingMaxMinutes));
@@ -430,7 +430,7 @@ public class GameTests
 	}
 
 	[Fact]
-	public void J29_RewardedCloseSitsAtItsCamerasCornerAndResumes()
+	public void RewardedCloseSitsAtItsCamerasCornerAndResumes()
 	{
 		Fresh();
 		Host.Load("RewardedAdScene");

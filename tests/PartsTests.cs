@@ -10,7 +10,7 @@ public class PartsTests
 	static GameObject[] Kids(Component c) => c.transform.Cast<Transform>().Select(t => t.gameObject).ToArray();
 
 	[Fact]
-	public void J30_NumberDisplaysDrawDigitsAndTimes()
+	public void NumberDisplaysDrawDigitsAndTimes()
 	{
 		Fresh();
 		var row = Scenes.Digits("row", null, 2, 1);
@@ -60,7 +60,7 @@ public class PartsTests
 	}
 
 	[Fact]
-	public void J31_PartsTakeTheirPlaceAtTheScreensEdges()
+	public void PartsTakeTheirPlaceAtTheScreensEdges()
 	{
 		Game();
 		var pause = Scenes.Obj("p").Add<buttons_Pos>(b => { b.thisIsPerkStop = true; b.setCamGUI = true; });
@@ -76,7 +76,7 @@ public class PartsTests
 	}
 
 	[Fact]
-	public void J32_TouchScriptsTurnAPressAndReleaseIntoTouch()
+	public void TouchScriptsTurnAPressAndReleaseIntoTouch()
 	{
 		Fresh("sSTART");
 		var button = Scenes.Button("b", null, -4, 3);
@@ -118,7 +118,7 @@ public class PartsTests
 	}
 
 	[Fact]
-	public void J33_EffectsFadeAndGo()
+	public void EffectsFadeAndGo()
 	{
 		Fresh();
 		var music = Scenes.Obj("music").Add<AudioSource>();
@@ -148,7 +148,7 @@ public class PartsTests
 	}
 
 	[Fact]
-	public void J34_DebugAidsShowFrameRateAndTraceTheMouse()
+	public void DebugAidsShowFrameRateAndTraceTheMouse()
 	{
 		Fresh("sSTART");
 		var text = Scenes.Obj("fps").Add<GUIText>();

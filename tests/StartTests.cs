@@ -8,7 +8,7 @@ using static H;
 public class StartTests
 {
 	[Fact]
-	public void J2_FirstLaunchWritesDefaultsOnceAndPlayLoadsUpgrades()
+	public void FirstLaunchWritesDefaultsOnceAndPlayLoadsUpgrades()
 	{
 		Fresh("sSTART");
 		Assert.Equal((0, 15, 300, 8, 0, 0), (I("ZEDS"), I("U11"), I("U12"), I("U31"), I("U61"), I("BEST_SCORE")));
@@ -33,7 +33,7 @@ public class StartTests
 	}
 
 	[Fact]
-	public void J3_SoundButtonFlipsSoundSpriteAndMusic()
+	public void SoundButtonFlipsSoundSpriteAndMusic()
 	{
 		Fresh("sSTART");
 		var sprite = C<SpriteRenderer>("button_Sound").sprite;
@@ -56,7 +56,7 @@ public class StartTests
 public class MenuTests
 {
 	[Fact]
-	public void J1_SplashVisitsTheStoreOrGoesStraightToStart()
+	public void SplashVisitsTheStoreOrGoesStraightToStart()
 	{
 		Fresh();
 		Host.Load("sSplash");
@@ -78,7 +78,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J4_BackKeyTouchesQuitsOrHandlesPause()
+	public void BackKeyTouchesQuitsOrHandlesPause()
 	{
 		Fresh("sBank");
 		Host.Key(KeyCode.Escape);
@@ -100,7 +100,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J5_LinksOpenThePageOfTheirFlag()
+	public void LinksOpenThePageOfTheirFlag()
 	{
 		Fresh("sSTART");
 		Tap("button_Credits");
@@ -124,7 +124,7 @@ public class MenuTests
 	}
 
 	[Fact]
-	public void J6_SceneButtonsShowLoadingAndLoad()
+	public void SceneButtonsShowLoadingAndLoad()
 	{
 		Fresh("sUpgrades");
 		F("button_Bank").SendMessage("touch");
@@ -161,7 +161,7 @@ public class MenuTests
 public class UpgradeTests
 {
 	[Fact]
-	public void J7_UpgradesScreenDrawsZedsRowsAndMakesMusic()
+	public void UpgradesScreenDrawsZedsRowsAndMakesMusic()
 	{
 		Fresh("sSTART");
 		EncryptedPlayerPrefs.SetInt("ZEDS", 42);
@@ -181,7 +181,7 @@ public class UpgradeTests
 	}
 
 	[Fact]
-	public void J8_DialogSlidesInAndOut()
+	public void DialogSlidesInAndOut()
 	{
 		Fresh("sUpgrades");
 		Tap("button_U2");
@@ -194,7 +194,7 @@ public class UpgradeTests
 	}
 
 	[Fact]
-	public void J9_BuyingAnUpgradeRaisesValueAndCostAndSpendsZeds()
+	public void BuyingAnUpgradeRaisesValueAndCostAndSpendsZeds()
 	{
 		Fresh("sSTART");
 		EncryptedPlayerPrefs.SetInt("ZEDS", 100);
@@ -233,7 +233,7 @@ public class UpgradeTests
 	}
 
 	[Fact]
-	public void J10_PlaySpendsFuelOrShowsTheNoFuelDialog()
+	public void PlaySpendsFuelOrShowsTheNoFuelDialog()
 	{
 		Fresh("sSTART");
 		EncryptedPlayerPrefs.SetFloat("FUEL", 0.5f);
@@ -250,7 +250,7 @@ public class UpgradeTests
 	}
 
 	[Fact]
-	public void J11_FuelRefillsByTheMinutesSinceTheStampUpToEight()
+	public void FuelRefillsByTheMinutesSinceTheStampUpToEight()
 	{
 		Fresh("sSTART");
 		EncryptedPlayerPrefs.SetFloat("FUEL", 3);
@@ -270,7 +270,7 @@ public class UpgradeTests
 	}
 
 	[Fact]
-	public void J12_FuelDropShowsOneDropAUnitAndTheLastFalls()
+	public void FuelDropShowsOneDropAUnitAndTheLastFalls()
 	{
 		Fresh("sSTART");
 		EncryptedPlayerPrefs.SetFloat("FUEL", 6.5f);
@@ -294,7 +294,7 @@ public class UpgradeTests
 public class BankTests
 {
 	[Fact]
-	public void J13_OwnedItemIsGreyedAndBillingGrantsNothing()
+	public void OwnedItemIsGreyedAndBillingGrantsNothing()
 	{
 		Fresh("sSTART");
 		EncryptedPlayerPrefs.SetInt("U61", 1);
@@ -309,7 +309,7 @@ public class BankTests
 	}
 
 	[Fact]
-	public void J14_FreeZedsAreGivenOnceEachAndServicesAsked()
+	public void FreeZedsAreGivenOnceEachAndServicesAsked()
 	{
 		Fresh("sBank");
 		Tap("button_RateUs");
