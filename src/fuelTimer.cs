@@ -5,7 +5,6 @@
  */
 using System;
 using System.Globalization;
-using System.Security.Cryptography;
 using UnityEngine;
 using System.Collections;
 

@@ -3,7 +3,6 @@
  * for every whole fuel value that can be stored.
  */
 using UnityEngine;
-using UnityEngine.UI;
 using System;
 
 [System.Serializable]

@@ -101,9 +101,3 @@ namespace UnityEngine.Analytics
 		}
 	}
 }
-
-namespace UnityEngine.UI
-{
-	// Only the namespace is used.
-	internal static class Namespace { }
-}
