@@ -125,52 +125,44 @@ public class manager_Upgrades : MonoBehaviour
 	{
 		if(dialogToMoveNum == 1)
 		{
-			float _x = _pos;
 			Vector3  _v3Pos = dialog1.transform.position;
-			_v3Pos.x=_x;
+			_v3Pos.x=_pos;
 			dialog1.transform.position=_v3Pos;
 		}else if(dialogToMoveNum == 2)
 		{
-			float _x = _pos;
 			Vector3  _v3Pos = dialog2.transform.position;
-			_v3Pos.x=_x;
+			_v3Pos.x=_pos;
 			dialog2.transform.position=_v3Pos;			
 		}else if(dialogToMoveNum == 3)
 		{
-			float _x = _pos;
 			Vector3  _v3Pos = dialog3.transform.position;
-			_v3Pos.x=_x;
+			_v3Pos.x=_pos;
 			dialog3.transform.position=_v3Pos;		
 		}else if(dialogToMoveNum == 4)
 		{
-			float _x = _pos;
 			Vector3  _v3Pos = dialog4.transform.position;
-			_v3Pos.x=_x;
+			_v3Pos.x=_pos;
 			dialog4.transform.position=_v3Pos;	
 		}else if(dialogToMoveNum == 5)
 		{
-			float _x = _pos;
 			Vector3  _v3Pos = dialog5.transform.position;
-			_v3Pos.x=_x;
+			_v3Pos.x=_pos;
 			dialog5.transform.position=_v3Pos;	
 		}	
 	}
 	
 	public virtual void hideButtons(float _pos) 
 	{	
-		float _y = _pos;
 		Vector3  _v3Pos = UButtons.transform.position;
-		_v3Pos.y=_y;
+		_v3Pos.y=_pos;
 		UButtons.transform.position=_v3Pos;
 		
-		float _y2 = _pos + bottomButtonsPosY;
 		Vector3  _v3Pos2 = bottomButtons.transform.position;
-		_v3Pos2.y=_y2;
+		_v3Pos2.y=_pos + bottomButtonsPosY;
 		bottomButtons.transform.position=_v3Pos2;
 		
-		float _y3 = _pos + bottomButtonsPosY;
 		Vector3  _v3Pos3 = buttonGo.transform.position;
-		_v3Pos3.y=_y3;
+		_v3Pos3.y=_pos + bottomButtonsPosY;
 		buttonGo.transform.position=_v3Pos3;
 	}
 
